@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class FixedTargetSpellShooter : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections;
+using UnityEngine;
+
+public class GaleKnockbackTrigger : TravellingKnockbackTrigger
+{
+    [SerializeField] private float topY = 3.5f;
+    [SerializeField] private float delayScale = 0.1f;
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        StopAllCoroutines();
+    }
+
+    protected override void OnHitEnemyResponse(EnemyBase enemy)
+    {
+        // Enemies lower than 3.5 get hit later, as if the gust travels upward; y = 1.5 with a
+        // scale of 0.1 waits 0.2 s.
+        StartCoroutine(DelayedHit(enemy, Mathf.Max(0f, (3.5f - enemy.transform.position.y) * delayScale)));
+    }
+
+    private IEnumerator DelayedHit(EnemyBase enemy, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        // Enemies that die during the delay are skipped.
+        if (!enemy.IsDead())
+        {
+            base.OnHitEnemyResponse(enemy);
+        }
+    }
+}

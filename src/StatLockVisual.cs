@@ -1,0 +1,3 @@
+public class StatLockVisual : LockVisual {
+    public STAT id = STAT.Null;
+}

@@ -1,0 +1,3 @@
+public class TabLockVisual : LockVisual {
+    public ShopTab tab;
+}
