@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public enum ACHIEVEMENT {
-	BossHunter, WaveCrusher, CriticalChancer, CriticalDamager, UnderRobe, CardboardArmor, MithrilArmor, FlintStone, LongSword, GoldenSword, Farmer, Merchant, Trader, Bundler, NUM_ID
+	MOBS_KILLED, BOSSES_KILLED, CAMPAIGN_DAYS, STATS_UPGRADED, WEAPONS_DISCOVERED, HEROES_DISCOVERED, QUESTS_COMPLETED, GOLD_ACCUMULATED, ELIXIR_ACCUMULATED, REWIND_COUNT, SHOTS_FIRED, SHOTS_CRIT, SHOTS_LANDED, SPELLS_CASTED, NUM_ID
 };
 
 [System.Serializable]

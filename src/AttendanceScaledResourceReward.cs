@@ -4,7 +4,7 @@ using TMPro;
 public class AttendanceScaledResourceReward : AttendanceResourceReward
 {
     [SerializeField] private TextMeshProUGUI countText = null;
-    [SerializeField] private SimpleEquation formula = null;
+    [SerializeField] private SimpleEquation formula;
 
     private void Start()
     {

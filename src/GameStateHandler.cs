@@ -95,6 +95,8 @@ public class GameStateHandler : MonoBehaviour
     public void OnGame()
     {
         state = State.Game;
+        pauseScript.enabled = false;
+        canvasEvent.Disable();
     }
 
     //global-set

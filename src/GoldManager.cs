@@ -91,10 +91,11 @@ public class GoldManager : MonoBehaviour
     //pickup
     public static void Pickup(Resource resource, int value)
     {
-        // Only gold is credited here; every resource still plays its pickup sound.
+        // Gold and crates are credited here; every resource plays its pickup sound.
         if (instance)
         {
             if (resource == Resource.GOLD) instance.PickupGold(value);
+            if (resource == Resource.CRATE) GameData.resource.data.AddCrate(value);
             instance.pickupAudio[(int)resource].Play();
         }
     }
