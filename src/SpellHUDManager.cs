@@ -66,14 +66,16 @@ public class SpellHUDManager : MonoBehaviour
         {
             for(int i = 0; i < spell.Length; i++)
             {
-                // Copying stops at the first empty slot or at the end of the saved list, and
-                // anything after that is ignored.
-                if(i >= GameData.spell.data.equippedSpells.Count || GameData.spell.data.equippedSpells[i] == SPELL.Null)
+                // Copying stops at the end of the saved list; empty slots are skipped, so the
+                // equipped spells sit side by side.
+                if(i >= GameData.spell.data.equippedSpells.Count)
                 {
                     break;
                 }
-                spell[i] = GameData.spell.data.equippedSpells[i];
-                spellCount++;
+                if(GameData.spell.data.equippedSpells[i] != SPELL.Null)
+                {
+                    spell[spellCount++] = GameData.spell.data.equippedSpells[i];
+                }
             }
         }
         int index = 0;

@@ -1,0 +1,71 @@
+// A game on a fresh device: the scenes as the start builds them, driven by the device's commands.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+    public readonly string data;
+    private readonly StringWriter output = new StringWriter();
+    private readonly TextWriter console = Console.Out;
+    private readonly Device device;
+
+    /// <summary>
+    /// Starts at scene with a new player's saves, changed first by setup (on GameData's managers)
+    /// when given; a data folder from an earlier Play resumes it.
+    /// </summary>
+    public Play(string scene, Action setup = null, string data = null)
+    {
+        Host.Reset();
+        Time.timeScale = 1f;
+        this.data = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(this.data);
+        Application.persistentDataPath = this.data;
+        Console.SetOut(output);
+        if (setup != null)
+        {
+            GameData.LoadData();
+            setup();
+            GameData.SaveData();
+        }
+        Scenes.Register();
+        device = new Device(output);
+        Host.LoadScene(scene);
+    }
+
+    /// <summary>
+    /// Runs the commands and returns what they printed.
+    /// </summary>
+    public string Do(params string[] commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string command in commands)
+        {
+            device.Command(command);
+        }
+        return output.ToString().Substring(start);
+    }
+
+    /// <summary>
+    /// The active object named name, or null.
+    /// </summary>
+    public static GameObject Find(string name)
+    {
+        return Device.Find(name);
+    }
+
+    public static T Find<T>(string name) where T : Component
+    {
+        GameObject go = Device.Find(name);
+        return go == null ? null : go.GetComponent<T>();
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Host.Reset();
+    }
+}
