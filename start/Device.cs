@@ -86,8 +86,7 @@ public class Device
 
     public void Hold(string target)
     {
-        GameObject go = Target(target, out Vector3 position);
-        if (go == null && target.Length > 0 && !char.IsDigit(target[0]) && target[0] != '-')
+        if (!Target(target, out GameObject go, out Vector3 position))
         {
             return;
         }
@@ -110,7 +109,10 @@ public class Device
 
     public void Move(string target)
     {
-        GameObject go = Target(target, out Vector3 position);
+        if (!Target(target, out GameObject go, out Vector3 position))
+        {
+            return;
+        }
         Host.SetMouse(position, Input.GetMouseButton(0));
         if (pressed != null && !dragging)
         {
@@ -191,26 +193,26 @@ public class Device
     }
 
     /// <summary>
-    /// A name is the active, visible object of that name; "X Y" are screen pixels.
+    /// A name is the active, visible object of that name; "X Y" are screen pixels, where no object is
+    /// pressed. False when no such object is found.
     /// </summary>
-    private GameObject Target(string target, out Vector3 position)
+    private bool Target(string target, out GameObject go, out Vector3 position)
     {
         string[] xy = target.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        go = null;
         if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
             && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
         {
             position = new Vector3(x, y, 0);
-            return null;
+            return true;
         }
-        GameObject go = Find(target);
+        go = Find(target);
+        position = go == null ? Input.mousePosition : ScreenPosition(go);
         if (go == null)
         {
             output.WriteLine("no active object named " + target);
-            position = Input.mousePosition;
-            return null;
         }
-        position = ScreenPosition(go);
-        return go;
+        return go != null;
     }
 
     public static GameObject Find(string name)
