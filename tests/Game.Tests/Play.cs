@@ -20,7 +20,6 @@ public sealed class Play : IDisposable
     public Play(string scene, Action setup = null, string data = null)
     {
         Host.Reset();
-        Time.timeScale = 1f;
         this.data = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(this.data);
         Application.persistentDataPath = this.data;
