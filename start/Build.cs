@@ -50,6 +50,16 @@ public static class Build
     }
 
     /// <summary>
+    /// A hidden popup or screen under parent: a Canvas of its own and the CanvasEvents that show and
+    /// hide it.
+    /// </summary>
+    public static CanvasEvents Popup(Transform parent, string name)
+    {
+        Canvas canvas = Canvas(parent, name, false);
+        return Set(Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
+    }
+
+    /// <summary>
     /// A button whose click runs onClick (the inspector's listener); null leaves it without one.
     /// </summary>
     public static Button Button(Transform parent, string name, UnityAction onClick = null)

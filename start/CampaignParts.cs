@@ -57,29 +57,29 @@ public static class CampaignParts
         GameStateHandler state = Make.Add<GameStateHandler>(Make.Object("GameStateHandler"));
         PauseScript pauseScript = Make.Add<PauseScript>(state.gameObject);
         pauseScript.enabled = false;
-        CanvasEvents backdrop = Panel(ui, "Backdrop");
+        CanvasEvents backdrop = Make.Popup(ui, "Backdrop");
 
-        CanvasEvents won = Panel(ui, "VictoryScreen");
+        CanvasEvents won = Make.Popup(ui, "VictoryScreen");
         VictoryScreenHandler victory = Make.Set(Make.Add<VictoryScreenHandler>(won.gameObject), "canvasEvent", won,
             "formula", ShopParts.Formulas(), "transition", transition, "dayText", Make.Text(won.transform, "VictoryDay"),
             "goldText", Make.Text(won.transform, "VictoryGold"), "statsText", Make.Text(won.transform, "VictoryStats"));
         Make.Button(won.transform, "Next", transition.LoadCampaignMode);
         Make.Button(won.transform, "ToShop", transition.LoadShop);
 
-        CanvasEvents lost = Panel(ui, "DefeatScreen");
+        CanvasEvents lost = Make.Popup(ui, "DefeatScreen");
         DefeatScreenHandler defeat = Make.Set(Make.Add<DefeatScreenHandler>(lost.gameObject), "canvasEvent", lost,
             "dayText", Make.Text(lost.transform, "DefeatDay"), "statsText", Make.Text(lost.transform, "DefeatStats"));
         Make.Button(lost.transform, "Retry", transition.LoadCampaignMode);
         Make.Button(lost.transform, "ToShop", transition.LoadShop);
 
-        CanvasEvents paused = Panel(ui, "PauseScreen");
+        CanvasEvents paused = Make.Popup(ui, "PauseScreen");
         Make.Text(paused.transform, "PauseTitle", "PAUSED");
         PauseScreenHandler pause = Make.Set(Make.Add<PauseScreenHandler>(paused.gameObject), "canvasEvent", paused,
             "gameState", state, "transition", transition);
         Make.Button(paused.transform, "Resume", pause.OnResume);
         Make.Button(paused.transform, "Quit", pause.OnQuit);
 
-        CanvasEvents counting = Panel(ui, "CountdownScreen");
+        CanvasEvents counting = Make.Popup(ui, "CountdownScreen");
         TextMeshProUGUI number = Make.Text(counting.transform, "Countdown");
         CountdownScript countdown = Make.Set(Make.Add<CountdownScript>(counting.gameObject), "countdownText", number,
             "countdownLerp", Make.Set(Make.Add<EaseOutBackScale>(number.gameObject), "onEnable", false, "time", 0.3f), "seconds", 3);
@@ -184,12 +184,6 @@ public static class CampaignParts
         Make.Text(spell.transform, "SpellHint", "Tap or drag a spell onto the enemies");
         spell.SetActive(false);
         return Make.Set(Make.Add<TutorialManager>(Make.Object("TutorialManager")), "shootTutorial", shoot, "spellTutorial", spell);
-    }
-
-    private static CanvasEvents Panel(Transform ui, string name)
-    {
-        Canvas canvas = Make.Canvas(ui, name, false);
-        return Make.Set(Make.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
     }
 
     private static void Zone(string name, string tag, float y, Vector2 size)

@@ -156,10 +156,8 @@ public static class HeroParts
     /// </summary>
     public static void Tab(ShopScene s)
     {
-        Canvas canvas = Build.Canvas(s.ui, "HeroTab", false);
-        Build.Set(Build.Add<EaseOutBackPosition>(canvas.gameObject), "onEnable", false);
-        HelperTab tab = Build.Add<HelperTab>(canvas.gameObject);
-        Transform t = canvas.transform;
+        HelperTab tab = s.Tab<HelperTab>("HeroTab", Shop.Tab.HELPER, 4, 0f);
+        Transform t = tab.transform;
         s.heroTab = tab;
 
         ScrollRect scroll = Build.Child<ScrollRect>(tab, "HeroScroll");
@@ -200,8 +198,7 @@ public static class HeroParts
 
         HeroTabAudioClips audio = new HeroTabAudioClips { equipHero = new RandomAudioClip(), slotUnlock = new AudioClip() };
         audio.equipHero.audioClip = new[] { new AudioClip() };
-        Build.Set(tab, "tab", Shop.Tab.HELPER, "dayUnlock", 4, "achievement", s.achievements, "quest", s.quests,
-            "heroInfoPanel", InfoPanel(t), "HeroDirectoryPrefab", Directory(), "draggedHelper", dragged, "heroCancel", cancel,
+        Build.Set(tab, "heroInfoPanel", InfoPanel(t), "HeroDirectoryPrefab", Directory(), "draggedHelper", dragged, "heroCancel", cancel,
             "heroList", list, "heroLoadout", loadout, "scroll", scroll, "purchasePopup", s.purchase, "sortButton", sort,
             "slotCost", new List<int> { 10, 20, 30, 50, 80 }, "heroTabAudio", audio,
             "tapGesture", Build.Text(t, "TapHint", "Summon a hero, then hold it and drag it into a slot").gameObject);
@@ -234,10 +231,9 @@ public static class HeroParts
     /// </summary>
     private static HeroInfoPanel InfoPanel(Transform parent)
     {
-        Canvas canvas = Build.Canvas(parent, "HeroInfo", false);
-        CanvasEvents events = Build.Set(Build.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
-        HeroInfoPanel panel = Build.Add<HeroInfoPanel>(canvas.gameObject);
-        Transform t = canvas.transform;
+        CanvasEvents events = Build.Popup(parent, "HeroInfo");
+        HeroInfoPanel panel = Build.Add<HeroInfoPanel>(events.gameObject);
+        Transform t = events.transform;
         Build.Button(t, "CloseHeroInfo", events.Disable);
         Build.Set(panel, "canvasEvent", events, "previewAnim", Build.Add<Animator>(Build.Object("HeroPreview", t)),
             "nameText", Build.Text(t, "HeroInfoName"), "levelText", Build.Text(t, "HeroInfoLevel"),
@@ -274,8 +270,7 @@ public static class HeroParts
         }
         Build.Set(overview, "canvas", overviewCanvas, "grid", Build.Add<GridLayoutGroup>(overviewCanvas.gameObject), "revealList", cards);
 
-        Canvas flash = Build.Canvas(s.ui, "HeroRevealFlash", false);
-        CanvasEvents transition = Build.Set(Build.Add<CanvasEvents>(flash.gameObject), "canvas", flash, "autoDisable", 1f);
+        CanvasEvents transition = Build.Set(Build.Popup(s.ui, "HeroRevealFlash"), "autoDisable", 1f);
 
         Build.Set(anim, "closeButton", Build.Button(t, "CloseHeroReveal", anim.OnClose), "dir", Directory().GetComponent<HeroDirectory>(),
             "pool", Pool(), "revealOverview", overview, "heroPreview", preview, "explosion", explosion,

@@ -83,14 +83,13 @@ public static class Scenes
     /// </summary>
     public static ConfirmationPopup Confirmation(Transform ui)
     {
-        Canvas canvas = Build.Canvas(ui, "ConfirmationPopup", false);
-        ConfirmationPopup popup = Build.Add<ConfirmationPopup>(canvas.gameObject);
-        CanvasEvents events = Build.Set(Build.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
+        CanvasEvents events = Build.Popup(ui, "ConfirmationPopup");
+        ConfirmationPopup popup = Build.Add<ConfirmationPopup>(events.gameObject);
         Build.Set(popup, "canvasEvent", events,
-            "headerText", Build.Text(canvas.transform, "ConfirmHeader"),
-            "descText", Build.Text(canvas.transform, "ConfirmText"));
-        Build.Button(canvas.transform, "Yes", popup.OnConfirm);
-        Build.Button(canvas.transform, "No", popup.OnClose);
+            "headerText", Build.Text(events.transform, "ConfirmHeader"),
+            "descText", Build.Text(events.transform, "ConfirmText"));
+        Build.Button(events.transform, "Yes", popup.OnConfirm);
+        Build.Button(events.transform, "No", popup.OnClose);
         return popup;
     }
 }

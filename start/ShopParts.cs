@@ -153,9 +153,8 @@ public static class ShopParts
         }
 
         Transform unlocks = Build.Object("Unlocks", s.ui).transform;
-        Canvas dim = Build.Canvas(unlocks, "Dimmer", false);
-        Build.Add<Image>(dim.gameObject);
-        CanvasEvents dimmer = Build.Set(Build.Add<CanvasEvents>(dim.gameObject), "canvas", dim);
+        CanvasEvents dimmer = Build.Popup(unlocks, "Dimmer");
+        Build.Add<Image>(dimmer.gameObject);
         Transform overlay = Build.Object("UnlockOverlay", unlocks).transform;
         Transform effect = Build.Object("UnlockEffect", overlay).transform;
         UnlockAnimQueue queue = Build.Add<UnlockAnimQueue>(Build.Object("UnlockQueue", unlocks));
@@ -198,22 +197,12 @@ public static class ShopParts
     }
 
     /// <summary>
-    /// A tab panel: a Canvas and the slide the shop moves it with.
-    /// </summary>
-    private static T Tab<T>(ShopScene s, string name, Shop.Tab id, int day) where T : ShopTab
-    {
-        Canvas canvas = Build.Canvas(s.ui, name, true);
-        Build.Set(Build.Add<EaseOutBackPosition>(canvas.gameObject), "onEnable", false, "time", 0.3f);
-        return Build.Set(Build.Add<T>(canvas.gameObject), "tab", id, "dayUnlock", day, "achievement", s.achievements, "quest", s.quests);
-    }
-
-    /// <summary>
     /// The stats tab: a row per stat (name, value, next value, level, "Upgrade{STAT}" with its cost)
     /// and a lock showing the day the next one opens.
     /// </summary>
     public static void StatsTab(ShopScene s)
     {
-        StatsTab tab = Tab<StatsTab>(s, "StatsPanel", Shop.Tab.PLAYER, 0);
+        StatsTab tab = s.Tab<StatsTab>("StatsPanel", Shop.Tab.PLAYER, 0, 0.3f);
         StatDirectory directory = StatDirectory().GetComponent<StatDirectory>();
         StatUI[] rows = new StatUI[Stats.Length];
         List<StatLockVisual> locks = new List<StatLockVisual>();
@@ -270,26 +259,25 @@ public static class ShopParts
     /// </summary>
     public static void SkillTab(ShopScene s)
     {
-        SkillTab tab = Tab<SkillTab>(s, "SkillsPanel", Shop.Tab.TREE, 5);
+        SkillTab tab = s.Tab<SkillTab>("SkillsPanel", Shop.Tab.TREE, 5, 0.3f);
         Button discover = Build.Button(tab.transform, "DiscoverSkill", tab.DiscoverSkill);
         DiscoverSkillButton discoverButton = Build.Set(Build.Add<DiscoverSkillButton>(discover.gameObject), "button", discover,
             "costText", Build.Text(discover.transform, "DiscoverCost"));
         SkillList list = Build.Child<SkillList>(tab, "SkillList");
         Build.Set(list, "skillUIprefab", SkillRow(), "rectTransform", list.transform, "advance", 100f);
 
-        Canvas popup = Build.Canvas(s.ui, "SkillReveal", false);
-        CanvasEvents events = Build.Set(Build.Add<CanvasEvents>(popup.gameObject), "canvas", popup);
-        DiscoverSkillAnim anim = Build.Add<DiscoverSkillAnim>(popup.gameObject);
-        Animator explosion = Build.Child<Animator>(popup, "Explosion");
+        CanvasEvents events = Build.Popup(s.ui, "SkillReveal");
+        DiscoverSkillAnim anim = Build.Add<DiscoverSkillAnim>(events.gameObject);
+        Animator explosion = Build.Child<Animator>(events, "Explosion");
         explosion.gameObject.SetActive(false);
-        Image icon = Build.Child<Image>(popup, "NewSkillIcon");
-        TextMeshProUGUI header = Build.Text(popup.transform, "SkillRevealHeader", "NEW SKILL");
-        TextMeshProUGUI name = Build.Text(popup.transform, "NewSkillName");
-        TextMeshProUGUI value = Build.Text(popup.transform, "NewSkillValue");
-        Build.Set(anim, "tab", tab, "closeButton", Build.Button(popup.transform, "CloseSkillReveal", anim.OnClose),
+        Image icon = Build.Child<Image>(events, "NewSkillIcon");
+        TextMeshProUGUI header = Build.Text(events.transform, "SkillRevealHeader", "NEW SKILL");
+        TextMeshProUGUI name = Build.Text(events.transform, "NewSkillName");
+        TextMeshProUGUI value = Build.Text(events.transform, "NewSkillValue");
+        Build.Set(anim, "tab", tab, "closeButton", Build.Button(events.transform, "CloseSkillReveal", anim.OnClose),
             "headerFade", Faded(header), "skillNameFade", Faded(name), "skillValueFade", Faded(value),
             "explosionAnim", explosion, "iconGo", icon.gameObject, "iconImage", icon, "skillNameText", name, "skillValueText", value,
-            "audioSource", Sound(popup.transform, "SkillRevealSound"));
+            "audioSource", Sound(events.transform, "SkillRevealSound"));
         Build.Get<UnityEvent>(anim, "onAnimBegin").AddListener(events.Enable);
         Build.Get<UnityEvent>(anim, "onAnimBegin").AddListener(anim.OnDiscoverSkillAnimBegin);
         Build.Get<UnityEvent>(anim, "onAnimEnd").AddListener(events.Disable);
@@ -352,23 +340,21 @@ public static class ShopParts
         audio.onClick.AddListener(audioButton.ToggleAudio);
         Build.Button(top, "Website", Link(top, "https://example.com/tapdefence").OnOpenURL);
 
-        Canvas review = Build.Canvas(s.ui, "ReviewPopup", false);
-        CanvasEvents reviewEvents = Build.Set(Build.Add<CanvasEvents>(review.gameObject), "canvas", review);
-        ReviewPrompt prompt = Build.Set(Build.Add<ReviewPrompt>(review.gameObject), "unlockAnim", s.unlockQueue, "reviewCanvas", reviewEvents);
-        Build.Text(review.transform, "ReviewText", "Enjoying the game? Rate it!");
-        Button rate = Build.Button(review.transform, "RateGame", prompt.OnReviewAccept);
-        rate.onClick.AddListener(Link(review.transform, "https://example.com/tapdefence/review").OnOpenURL);
+        CanvasEvents reviewEvents = Build.Popup(s.ui, "ReviewPopup");
+        ReviewPrompt prompt = Build.Set(Build.Add<ReviewPrompt>(reviewEvents.gameObject), "unlockAnim", s.unlockQueue, "reviewCanvas", reviewEvents);
+        Build.Text(reviewEvents.transform, "ReviewText", "Enjoying the game? Rate it!");
+        Button rate = Build.Button(reviewEvents.transform, "RateGame", prompt.OnReviewAccept);
+        rate.onClick.AddListener(Link(reviewEvents.transform, "https://example.com/tapdefence/review").OnOpenURL);
         rate.onClick.AddListener(reviewEvents.Disable);
-        Button later = Build.Button(review.transform, "NotNow", prompt.OnReviewClose);
+        Button later = Build.Button(reviewEvents.transform, "NotNow", prompt.OnReviewClose);
         later.onClick.AddListener(reviewEvents.Disable);
 
-        Canvas modes = Build.Canvas(s.ui, "ModeSelect", false);
-        CanvasEvents modeEvents = Build.Set(Build.Add<CanvasEvents>(modes.gameObject), "canvas", modes);
-        GamemodeSelection selection = Build.Set(Build.Add<GamemodeSelection>(modes.gameObject), "confirmationPopup", s.confirmation,
-            "transition", s.transition, "campaignDay", Build.Text(modes.transform, "CampaignDay"));
+        CanvasEvents modeEvents = Build.Popup(s.ui, "ModeSelect");
+        GamemodeSelection selection = Build.Set(Build.Add<GamemodeSelection>(modeEvents.gameObject), "confirmationPopup", s.confirmation,
+            "transition", s.transition, "campaignDay", Build.Text(modeEvents.transform, "CampaignDay"));
         Build.Get<UnityEvent>(modeEvents, "onEnable").AddListener(selection.OnCanvasEnabled);
-        Build.Button(modes.transform, "Campaign", selection.OnCampaign);
-        Build.Button(modes.transform, "CloseModes", modeEvents.Disable);
+        Build.Button(modeEvents.transform, "Campaign", selection.OnCampaign);
+        Build.Button(modeEvents.transform, "CloseModes", modeEvents.Disable);
         Build.Button(top, "Play", modeEvents.Enable);
 
         Build.Set(Build.Add<ShopEscapeKey>(Build.Object("EscapeKey", s.ui)), "confirmationPopup", s.confirmation, "sceneTransition", s.transition);

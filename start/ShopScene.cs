@@ -39,6 +39,16 @@ public class ShopScene
     public NotificationScheduler notifications;
     public UnlockableButtonList unlockableButtons;
 
+    /// <summary>
+    /// A tab's panel: a Canvas, the slide the shop moves it with (slide seconds long) and the tab.
+    /// </summary>
+    public T Tab<T>(string name, Shop.Tab id, int day, float slide) where T : ShopTab
+    {
+        Canvas canvas = global::Build.Canvas(ui, name, false);
+        global::Build.Set(global::Build.Add<EaseOutBackPosition>(canvas.gameObject), "onEnable", false, "time", slide);
+        return global::Build.Set(global::Build.Add<T>(canvas.gameObject), "tab", id, "dayUnlock", day, "achievement", achievements, "quest", quests);
+    }
+
     public static ShopScene Build()
     {
         ShopScene s = new ShopScene();

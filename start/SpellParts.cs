@@ -147,11 +147,9 @@ public static class SpellParts
     public static void Tab(ShopScene s)
     {
         SpellDirectory dir = Directory().GetComponent<SpellDirectory>();
-        Canvas canvas = Build.Canvas(s.ui, "SpellTab", false);
-        Transform t = canvas.transform;
-        Build.Set(Build.Add<EaseOutBackPosition>(canvas.gameObject), "onEnable", false, "time", 0.3f);
-        Build.Add<AudioSource>(canvas.gameObject);
-        SpellTab tab = Build.Add<SpellTab>(canvas.gameObject);
+        SpellTab tab = s.Tab<SpellTab>("SpellTab", Shop.Tab.SPELL, 2, 0.3f);
+        Transform t = tab.transform;
+        AudioSource audioSource = Build.Add<AudioSource>(tab.gameObject);
         s.spellTab = tab;
 
         SpellUIList list = Build.Child<SpellUIList>(t, "SpellList");
@@ -217,10 +215,9 @@ public static class SpellParts
 
         SpellTabAudioClips audio = new SpellTabAudioClips { equipSpell = new RandomAudioClip(), slotUnlock = new AudioClip() };
         audio.equipSpell.audioClip = new[] { new AudioClip() };
-        Build.Set(tab, "tab", Shop.Tab.SPELL, "dayUnlock", 2, "achievement", s.achievements, "quest", s.quests,
-            "spellUnlock", s.unlockQueue, "directory", dir, "spellList", list, "spellLoadout", loadout,
+        Build.Set(tab, "spellUnlock", s.unlockQueue, "directory", dir, "spellList", list, "spellLoadout", loadout,
             "slotCost", new List<int> { 20, 40, 60, 80, 100 }, "draggedSpell", dragged, "spellCancel", cancel,
-            "purchasePopup", s.purchase, "audioSource", canvas.GetComponent<AudioSource>(), "spellTabAudio", audio,
+            "purchasePopup", s.purchase, "audioSource", audioSource, "spellTabAudio", audio,
             "dragGesture", gesture, "spellLock", locks, "pressAndHoldTime", 0.5f);
     }
 

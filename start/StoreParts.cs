@@ -30,12 +30,11 @@ public static class StoreParts
         s.achievements = Achievements(s);
         s.quests = Quests(s);
 
-        Canvas canvas = Build.Canvas(s.ui, "StorePopup", false);
-        s.storePopup = Build.Set(Build.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
-        s.store = Build.Add<Store>(Build.Object("Store", canvas.transform));
+        s.storePopup = Build.Popup(s.ui, "StorePopup");
+        s.store = Build.Add<Store>(Build.Object("Store", s.storePopup.transform));
         Build.Get<UnityEvent>(s.storePopup, "onEnable").AddListener(() => NameOffers(s.store));
         Build.Button(s.ui, "OpenStore", s.storePopup.Enable);
-        Build.Button(canvas.transform, "CloseStore", s.storePopup.Disable);
+        Build.Button(s.storePopup.transform, "CloseStore", s.storePopup.Disable);
 
         // Too few rubies: the store opens on its ruby tab.
         UnityEvent fail = new UnityEvent();
@@ -98,15 +97,14 @@ public static class StoreParts
 
     private static PurchasePopup PurchasePopup(Transform ui)
     {
-        Canvas canvas = Build.Canvas(ui, "PurchasePopup", false);
-        PurchasePopup popup = Build.Add<PurchasePopup>(canvas.gameObject);
-        CanvasEvents events = Build.Set(Build.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
+        CanvasEvents events = Build.Popup(ui, "PurchasePopup");
+        PurchasePopup popup = Build.Add<PurchasePopup>(events.gameObject);
         Build.Set(popup, "canvasEvent", events,
-            "headerText", Build.Text(canvas.transform, "PurchaseHeader"),
-            "descText", Build.Add<Text>(Build.Object("PurchaseText", canvas.transform)),
-            "costText", Build.Add<Text>(Build.Object("PurchaseCost", canvas.transform)));
-        Build.Button(canvas.transform, "Buy", popup.OnPurchase);
-        Build.Button(canvas.transform, "Cancel", events.Disable);
+            "headerText", Build.Text(events.transform, "PurchaseHeader"),
+            "descText", Build.Add<Text>(Build.Object("PurchaseText", events.transform)),
+            "costText", Build.Add<Text>(Build.Object("PurchaseCost", events.transform)));
+        Build.Button(events.transform, "Buy", popup.OnPurchase);
+        Build.Button(events.transform, "Cancel", events.Disable);
         return popup;
     }
 
@@ -136,9 +134,8 @@ public static class StoreParts
 
     private static CanvasEvents Panel(Transform ui, string name, out Transform panel)
     {
-        Canvas canvas = Build.Canvas(ui, name + "Panel", false);
-        panel = canvas.transform;
-        CanvasEvents events = Build.Set(Build.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
+        CanvasEvents events = Build.Popup(ui, name + "Panel");
+        panel = events.transform;
         Build.Button(panel, "Close" + name, events.Disable);
         return events;
     }

@@ -110,10 +110,8 @@ public static class WeaponParts
     /// </summary>
     public static void Tab(ShopScene s)
     {
-        Canvas canvas = Build.Canvas(s.ui, "WeaponTab", false);
-        Build.Set(Build.Add<EaseOutBackPosition>(canvas.gameObject), "onEnable", false);
-        WeaponTab tab = Build.Add<WeaponTab>(canvas.gameObject);
-        Transform t = canvas.transform;
+        WeaponTab tab = s.Tab<WeaponTab>("WeaponTab", Shop.Tab.WEAPON, 3, 0f);
+        Transform t = tab.transform;
         s.weaponTab = tab;
 
         WeaponUIList list = Build.Child<WeaponUIList>(tab, "WeaponList");
@@ -132,8 +130,7 @@ public static class WeaponParts
             Sort(t, "SortWeaponsByDPS", tab.SortByDPS, 3), Sort(t, "SortWeaponsByDate", tab.SortByRecency, 4),
         };
 
-        Build.Set(tab, "tab", Shop.Tab.WEAPON, "dayUnlock", 3, "achievement", s.achievements, "quest", s.quests,
-            "weaponList", list, "pool", Pool(), "revealAnim", Reveal(s, tab), "purchasePopup", s.purchase,
+        Build.Set(tab, "weaponList", list, "pool", Pool(), "revealAnim", Reveal(s, tab), "purchasePopup", s.purchase,
             "confirmationPopup", s.confirmation, "storePopup", s.storePopup, "store", s.store, "sortButton", sort,
             "equipButton", equip, "sellButton", sell, "expandButton", expand, "slotText", slots);
     }
@@ -171,10 +168,9 @@ public static class WeaponParts
     /// </summary>
     private static WeaponRevealAnim Reveal(ShopScene s, WeaponTab tab)
     {
-        Canvas canvas = Build.Canvas(s.ui, "WeaponReveal", false);
-        CanvasEvents popup = Build.Set(Build.Add<CanvasEvents>(canvas.gameObject), "canvas", canvas);
-        WeaponRevealAnim anim = Build.Add<WeaponRevealAnim>(canvas.gameObject);
-        Transform t = canvas.transform;
+        CanvasEvents popup = Build.Popup(s.ui, "WeaponReveal");
+        WeaponRevealAnim anim = Build.Add<WeaponRevealAnim>(popup.gameObject);
+        Transform t = popup.transform;
         GameObject icon = Build.Object("RevealedWeaponIcon", t);
         Animator explosion = Build.Add<Animator>(Build.Object("WeaponExplosion", t));
         explosion.gameObject.SetActive(false);
