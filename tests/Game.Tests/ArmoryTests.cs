@@ -45,11 +45,6 @@ public class ArmoryTests
         }
     }
 
-    private static string Text(string name)
-    {
-        return Play.Find<TMP_Text>(name).text;
-    }
-
     /// <summary>
     /// The names of the rows under list, in their shown order.
     /// </summary>
@@ -102,7 +97,7 @@ public class ArmoryTests
         {
             data = play.data;
             play.Do("tap OpenCrate", "wait 1");
-            string found = Text("RevealedWeapon");
+            string found = Play.Text("RevealedWeapon");
             play.Do("tap CloseWeaponReveal", "wait 0.5");
             Assert.NotNull(Play.Find(found));
             Reload();
@@ -111,10 +106,10 @@ public class ArmoryTests
 
             float damage = GameData.GetPlayerStat(STAT.Damage);
             play.Do("tap StatsTab", "wait 0.5");
-            string shown = Text("DamageValue");
+            string shown = Play.Text("DamageValue");
             play.Do("tap WeaponsTab", "wait 0.5", "tap Longbow", "tap EquipWeapon", "tap Pistol", "tap SellWeapon", "tap Yes",
                 "tap BuyWeaponSlots", "tap Buy", "wait 0.5", "tap StatsTab", "wait 0.5");
-            Assert.NotEqual(shown, Text("DamageValue"));
+            Assert.NotEqual(shown, Play.Text("DamageValue"));
             Reload();
             Assert.Equal("Longbow", WeaponName(GameData.weapon.data.GetEquippedWeapon().id));
             Assert.True(GameData.GetPlayerStat(STAT.Damage) > damage);
@@ -144,9 +139,9 @@ public class ArmoryTests
         {
             data = play.data;
             play.Do("tap SummonOne", "wait 1.6");
-            first = Text("RevealedHero");
+            first = Play.Text("RevealedHero");
             play.Do("tap CloseHeroReveal", "wait 1", "tap " + first);
-            Assert.Equal(first, Text("HeroInfoName"));
+            Assert.Equal(first, Play.Text("HeroInfoName"));
             Assert.Equal(10, GameData.resource.data.ticket);
 
             play.Do("tap SummonTen", "wait 1.6");
@@ -201,7 +196,7 @@ public class ArmoryTests
             Assert.Null(Play.Find("Yes"));
 
             play.Do("tap OpenCrate", "wait 0.5");
-            Assert.Equal("Inventory Full", Text("ConfirmHeader"));
+            Assert.Equal("Inventory Full", Play.Text("ConfirmHeader"));
             play.Do("tap Yes", "wait 0.5", "tap Buy", "wait 0.5");
             Reload();
             Assert.Equal(1, GameData.resource.data.crate);

@@ -1,7 +1,6 @@
 // Jobs 2 and 3: a campaign day and the boss days, and the rules they rest on (damage, waves, boss
 // days, slows and burns, coins and crates).
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -31,27 +30,9 @@ public class CampaignTests
         Assert.NotNull(Play.Find(name));
     }
 
-    /// <summary>
-    /// One enemy of that kind at (x, y), spawned as the stage spawns its waves.
-    /// </summary>
-    private static EnemyBase Spawn(EnemyPool.ID id, float x, float y)
+    private static int Number(string name)
     {
-        EnemyPool.Instantiate(new StageWave { offsets = new[] { new Vector2(x, y) - (Vector2)Stage.spawnOrigin } }, id);
-        EnemyBase found = null;
-        foreach (GameObject go in Host.SceneObjects())
-        {
-            EnemyBase enemy = go.GetComponent<EnemyBase>();
-            if (enemy != null && go.activeInHierarchy && Mathf.Abs(go.transform.position.x - x) < 0.01f && Mathf.Abs(go.transform.position.y - y) < 0.01f)
-            {
-                found = enemy;
-            }
-        }
-        return found;
-    }
-
-    private static int Text(string name)
-    {
-        return int.Parse(Play.Find<TMP_Text>(name).text.TrimStart('+'));
+        return int.Parse(Play.Text(name).TrimStart('+'));
     }
 
     [Fact]
@@ -86,8 +67,8 @@ public class CampaignTests
             Assert.Contains("VictoryDay: DAY 1 CLEARED", shown);
             Assert.Contains("VictoryStats: KILLS 8", shown);
             Assert.DoesNotContain("ShootHint", shown);
-            int picked = Text("Gold");
-            int reward = Text("VictoryGold");
+            int picked = Number("Gold");
+            int reward = Number("VictoryGold");
             Assert.True(picked > 0);
             GameData.LoadData();
             Assert.Equal(2, GameData.resource.data.stage);
@@ -167,7 +148,7 @@ public class CampaignTests
             stats.critDamage = 3f;
             EnemyBase.mobDamage = 2f;
             BossBase.bossDamage = 0.5f;
-            EnemyBase mob = Spawn(EnemyPool.ID.Skeleton, 3f, 0f);
+            EnemyBase mob = Play.Spawn(EnemyPool.ID.Skeleton, 3f, 0f);
             Build.Set(mob, "totalHealth", 1000f, "health", 1000f);
             play.Do("hold 960 540");
             for (int frame = 0; frame < 60 && mob.GetCurrentHealth() == 1000f; frame++)
@@ -180,7 +161,7 @@ public class CampaignTests
             play.Do("release");
             mob.OnDamaged(5000f);
             stats.critChance = 0f;
-            EnemyBase boss = Spawn(EnemyPool.ID.Gatekeeper, 3f, 0f);
+            EnemyBase boss = Play.Spawn(EnemyPool.ID.Gatekeeper, 3f, 0f);
             float total = boss.GetTotalHealth();
             Assert.Equal(1700f, total);
             play.Do("hold 960 540");
@@ -238,7 +219,7 @@ public class CampaignTests
                 Assert.Equal(d[1] + "(Clone)", Play.Find("StageManager").transform.GetChild(0).name);
                 if (d[0] == "25")
                 {
-                    Assert.Equal(4000f, Spawn(EnemyPool.ID.Gatekeeper, 3f, 0f).GetTotalHealth());
+                    Assert.Equal(4000f, Play.Spawn(EnemyPool.ID.Gatekeeper, 3f, 0f).GetTotalHealth());
                 }
             }
         }
@@ -246,7 +227,7 @@ public class CampaignTests
         using (Play play = Day(55))
         {
             play.Do("wait 0.1");
-            Assert.Equal(14798f, Spawn(EnemyPool.ID.Gatekeeper, 3f, 0f).GetTotalHealth());
+            Assert.Equal(14798f, Play.Spawn(EnemyPool.ID.Gatekeeper, 3f, 0f).GetTotalHealth());
         }
     }
 
@@ -256,7 +237,7 @@ public class CampaignTests
         using (Play play = Day(2))
         {
             play.Do("wait 0.1");
-            EnemyBase enemy = Spawn(EnemyPool.ID.Skeleton, 4f, 3f);
+            EnemyBase enemy = Play.Spawn(EnemyPool.ID.Skeleton, 4f, 3f);
             Transform t = enemy.transform;
             play.Do("wait 1");
             Assert.Equal(3.3f, t.position.x, 2);

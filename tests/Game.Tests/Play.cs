@@ -1,6 +1,7 @@
 // A game on a fresh device: the scenes as the start builds them, driven by the device's commands.
 using System;
 using System.IO;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +61,28 @@ public sealed class Play : IDisposable
     {
         GameObject go = Device.Find(name);
         return go == null ? null : go.GetComponent<T>();
+    }
+
+    public static string Text(string name)
+    {
+        return Find<TMP_Text>(name).text;
+    }
+
+    /// <summary>
+    /// One enemy of that kind at (x, y), spawned as the stage spawns its waves.
+    /// </summary>
+    public static EnemyBase Spawn(EnemyPool.ID id, float x, float y)
+    {
+        EnemyPool.Instantiate(new StageWave { offsets = new[] { new Vector2(x, y) - (Vector2)Stage.spawnOrigin } }, id);
+        foreach (GameObject go in Host.SceneObjects())
+        {
+            EnemyBase enemy = go.GetComponent<EnemyBase>();
+            if (enemy != null && go.activeInHierarchy && (go.transform.position - new Vector3(x, y, 0)).magnitude < 0.01f)
+            {
+                return enemy;
+            }
+        }
+        return null;
     }
 
     public void Dispose()

@@ -1,7 +1,6 @@
 // Jobs 4 and 6: casting spells in battle and the Spells tab, and the rules they rest on (mana and
 // cooldown refusals, prices, the loadout drag, and the spells' effects on enemies).
 using System;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -43,23 +42,6 @@ public class SpellTests
     }
 
     /// <summary>
-    /// A goblin at (x, y), spawned as the stage spawns its waves.
-    /// </summary>
-    private static EnemyBase Spawn(float x, float y)
-    {
-        EnemyPool.Instantiate(new StageWave { offsets = new[] { new Vector2(x, y) - (Vector2)Stage.spawnOrigin } }, EnemyPool.ID.Goblin);
-        foreach (GameObject go in Host.SceneObjects())
-        {
-            EnemyBase enemy = go.GetComponent<EnemyBase>();
-            if (enemy != null && go.activeInHierarchy && (go.transform.position - new Vector3(x, y, 0)).magnitude < 0.01f)
-            {
-                return enemy;
-            }
-        }
-        return null;
-    }
-
-    /// <summary>
     /// Drags the spell from its button onto that world point and lets go.
     /// </summary>
     private static string Drop(Play play, SPELL spell, Vector3 at)
@@ -70,7 +52,7 @@ public class SpellTests
 
     private static int Mana()
     {
-        return int.Parse(Play.Find<TMP_Text>("BaseMana").text);
+        return int.Parse(Play.Text("BaseMana"));
     }
 
     /// <summary>
@@ -89,7 +71,7 @@ public class SpellTests
             string bar = play.Do("wait 1", "show");
             Assert.Contains("AttackMana: 10", bar);
             Assert.Contains("IceShardMana: 15", bar);
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             float health = goblin.GetCurrentHealth();
             play.Do("wait 5.5");
             Assert.Equal(100, Mana());
@@ -160,7 +142,7 @@ public class SpellTests
         // A hit per cast, and again from the pooled animation on the next cast.
         using (Play play = Battle(24, SPELL.Attack))
         {
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             float health = goblin.GetCurrentHealth();
             play.Do("wait 3.5", "tap CastAttack", "wait 3.5", "tap CastAttack", "wait 0.5");
             Assert.Equal(health - 4 * Unit(), goblin.GetCurrentHealth(), 2);
@@ -170,7 +152,7 @@ public class SpellTests
         using (Play play = Battle(24, SPELL.Fireball))
         {
             play.Do("wait 5.5");
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             float health = goblin.GetCurrentHealth();
             Drop(play, SPELL.Fireball, goblin.transform.position);
             play.Do("wait 0.3");
@@ -183,7 +165,7 @@ public class SpellTests
         using (Play play = Battle(24, SPELL.IceShard))
         {
             play.Do("wait 6.5");
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             Drop(play, SPELL.IceShard, goblin.transform.position);
             play.Do("wait 0.2");
             float x = goblin.transform.position.x;
@@ -198,7 +180,7 @@ public class SpellTests
         using (Play play = Battle(24, SPELL.Genesis))
         {
             play.Do("wait 12.5");
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             float health = goblin.GetCurrentHealth();
             Drop(play, SPELL.Genesis, goblin.transform.position);
             play.Do("wait 1");
@@ -212,7 +194,7 @@ public class SpellTests
         using (Play play = Battle(24, SPELL.Gust))
         {
             play.Do("wait 6.5");
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             float x = goblin.transform.position.x;
             Drop(play, SPELL.Gust, goblin.transform.position);
             play.Do("wait 0.5");
@@ -223,8 +205,8 @@ public class SpellTests
         using (Play play = Battle(24, SPELL.Tornado))
         {
             play.Do("wait 10.5");
-            EnemyBase goblin = Spawn(3f, 0f);
-            EnemyBase beside = Spawn(4.2f, -1.2f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
+            EnemyBase beside = Play.Spawn(EnemyPool.ID.Goblin, 4.2f, -1.2f);
             Drop(play, SPELL.Tornado, goblin.transform.position);
             play.Do("wait 2");
             Assert.True(Mathf.Abs(beside.transform.position.y) < 0.3f);
@@ -235,7 +217,7 @@ public class SpellTests
         using (Play play = Battle(24, SPELL.Zap))
         {
             play.Do("wait 5.5");
-            EnemyBase goblin = Spawn(3f, 0f);
+            EnemyBase goblin = Play.Spawn(EnemyPool.ID.Goblin, 3f, 0f);
             float health = goblin.GetCurrentHealth();
             Drop(play, SPELL.Zap, goblin.transform.position);
             play.Do("wait 0.3");
