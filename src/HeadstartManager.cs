@@ -13,8 +13,11 @@ public class HeadstartManager : MonoBehaviour
     {
         if (stageSlider.value > 1f)
         {
-            // Sets both the current and the best stage to the slider value.
-            GameData.resource.data.stage = GameData.statistic.data.maxStage = (int)stageSlider.value;
+            // Sets the current stage to the slider value, and the best stage when that is higher.
+            if ((GameData.resource.data.stage = (int)stageSlider.value) > GameData.statistic.data.maxStage)
+            {
+                GameData.statistic.data.maxStage = GameData.resource.data.stage;
+            }
             // Pays out every stage before the chosen one, plus a crate for each multiple of 5; at
             // value 11 that is stages 1 to 10 and two crates.
             for (int i = 1; i < stageSlider.value; ++i)
@@ -25,6 +28,8 @@ public class HeadstartManager : MonoBehaviour
                     Shop.AddCrate(1);
                 }
             }
+            GameData.statistic.Save();
+            GameData.resource.Save();
         }
     }
 

@@ -37,7 +37,6 @@ public static class CampaignParts
 
         // The services the pooled copies wake into.
         Make.Add<WorldPool>(Make.Object("WorldPool"));
-        Make.Add<GameplayStatistics>(Make.Object("GameplayStatistics"));
         Make.Fill(Make.Add<EnemyAudio>(Make.Object("EnemyAudio")));
         Make.Set(Make.Add<ParticlesManager>(Make.Object("ParticlesManager")), "sparkPrefab", spark, "bloodPrefab", blood);
         GameObject world = Make.Object("WorldCanvas");

@@ -44,7 +44,7 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The camera, the event system, the saved data with its directories, and the overlay canvas
+    /// The camera, the event system, the saved data with its directories and play statistics, and the overlay canvas
     /// that the scene's UI hangs under (its position is the screen's centre, in pixels).
     /// </summary>
     public static Transform Common(string name)
@@ -59,6 +59,7 @@ public static class Scenes
             "SkillDirectoryPrefab", ShopParts.SkillDirectory(),
             "SpellDirectoryPrefab", SpellParts.Directory(),
             "HeroDirectoryPrefab", HeroParts.Directory());
+        Build.Add<GameplayStatistics>(Build.Object("GameplayStatistics"));
         Build.Set(Build.Add<GameDirectory>(Build.Object("GameDirectory")), "weaponDirectory", WeaponParts.Directory());
 
         Canvas ui = Build.Canvas(null, name + "Canvas", true);

@@ -39,7 +39,7 @@ public class LaunchTests
         Assert.False(Host.quit);
         Assert.Null(Play.Find("Yes"));
 
-        play.Do("key Escape", "tap Yes");
+        Assert.DoesNotContain("Exception", play.Do("key Escape", "tap Yes"));
         Assert.True(Host.quit);
     }
 
@@ -50,7 +50,10 @@ public class LaunchTests
         using (Play first = new Play(Scenes.Shop, () => GameData.resource.data.gold = 1000))
         {
             data = first.data;
-            first.Do("wait 1", "tap UpgradeDamage", "wait 0.5", "quit");
+            first.Do("wait 1", "tap UpgradeDamage", "wait 0.5");
+            // What is not yet saved is saved at quit.
+            GameData.resource.data.gold = 777;
+            Assert.DoesNotContain("Exception", first.Do("quit"));
         }
         Assert.Equal(1, GameData.stat.data.statLevel[(int)STAT.Damage]);
 
@@ -60,7 +63,7 @@ public class LaunchTests
         {
             second.Do("wait 1");
             Assert.Equal(1, GameData.stat.data.statLevel[(int)STAT.Damage]);
-            Assert.True(GameData.resource.data.gold < 1000);
+            Assert.Equal(777, GameData.resource.data.gold);
         }
     }
 

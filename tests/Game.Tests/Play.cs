@@ -1,6 +1,7 @@
 // A game on a fresh device: the scenes as the start builds them, driven by the device's commands.
 using System;
 using System.IO;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,8 @@ public sealed class Play : IDisposable
     public Play(string scene, Action setup = null, string data = null)
     {
         Host.Reset();
+        // A new process: no statistics object has woken yet.
+        typeof(GameplayStatistics).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         this.data = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(this.data);
         Application.persistentDataPath = this.data;

@@ -264,7 +264,11 @@ public class ShopTests
                 p.Do("tap DaysUp");
             }
             p.Do("tap Headstart");
+
+            // Saved at once; the best day stays 12.
+            GameData.LoadData();
             Assert.Equal(7, GameData.resource.data.stage);
+            Assert.Equal(12, GameData.statistic.data.maxStage);
             Assert.Equal(DayGold(1) + DayGold(2) + DayGold(3) + DayGold(4) + DayGold(5) + DayGold(6), GameData.resource.data.gold);
             Assert.Equal(1, GameData.resource.data.crate);
         }
