@@ -4,14 +4,17 @@ using UnityEngine;
 /// Bosses take damage scaled by the boss damage skill instead of the mob one, and count as bosses
 /// killed instead of mobs.
 /// </summary>
-public class BossBase : EnemyBase {
-  public static float bossDamage = 1f;
+public class BossBase : EnemyBase
+{
+    public static float bossDamage = 1f;
 
-  public override bool OnDamaged (float damage) {
-    return ApplyDamage (damage * bossDamage);
-  }
+    public override bool OnDamaged(float damage)
+    {
+        return ApplyDamage(damage * bossDamage);
+    }
 
-  protected override void OnDespawn () {
-    GameplayStatistics.bossesKilled++;
-  }
+    protected override void OnDespawn()
+    {
+        GameplayStatistics.bossesKilled++;
+    }
 }
