@@ -163,8 +163,8 @@ public class AchievementUI : MonoBehaviour
         // Count 50 against requirement 100 gives 0.5.
         achievementProg.value = (float)count / (float)content.GetCount(level);
         achievementProgText.text = count + "/" + content.GetCount(level);
-        // Once the stored level passes NUM_LEVELS the row shows claimed.
-        if (data.data.achievement[(int)content.id] > AchievementContent.NUM_LEVELS)
+        // Once the stored level reaches NUM_LEVELS the row shows claimed.
+        if (data.data.achievement[(int)content.id] >= AchievementContent.NUM_LEVELS)
         {
             SetClaimed(true);
         }

@@ -90,7 +90,7 @@ public static class CampaignParts
         Make.Set(state, "canvasEvent", backdrop, "victory", victory, "defeat", defeat, "pause", pause, "countdown", counter,
             "pauseScript", pauseScript);
 
-        // The HUD; the backdrop of the end, pause and countdown screens covers its pause button.
+        // The HUD; the backdrop of the end, pause and countdown screens covers its pause button and spell bar.
         Canvas hud = Make.Canvas(ui, "Hud", true);
         Make.Button(hud.transform, "Pause", state.OnPause).transform.localPosition = new Vector3(880f, 480f, 0f);
         Make.Get<UnityEvent>(backdrop, "onEnable").AddListener(() => hud.enabled = false);
@@ -98,7 +98,7 @@ public static class CampaignParts
         TextMeshProUGUI gold = Make.Text(ui, "Gold");
         RectTransform progress = (RectTransform)Make.Object("StageProgress", ui, true).transform;
         progress.sizeDelta = new Vector2(600f, 24f);
-        SpellHUDManager spells = SpellParts.Battle(ui);
+        SpellHUDManager spells = SpellParts.Battle(hud.transform);
 
         // The wall and its keeper.
         GameObject wall = Make.Object("Base");

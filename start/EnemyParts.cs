@@ -250,6 +250,7 @@ public static class EnemyParts
         Death<BossDeathState>(boss, move, 30, 3);
         Event<LuciferAttackState>(p, "Attack", 0.3f, s => s.OnLuciferAttack());
         Event<LuciferAttackState>(p, "Attack", 0.6f, s => s.OnLuciferAttackAnimEnd());
+        p.GetComponent<Animator>().SetSpeedParameter("Attack", "Speed");
         return p;
     }
 

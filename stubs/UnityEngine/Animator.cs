@@ -14,6 +14,7 @@ namespace UnityEngine
             public string startedBy;
             public float delay;
             public bool loop;
+            public string speedParameter;
         }
 
         private sealed class PendingEvent
@@ -92,6 +93,19 @@ namespace UnityEngine
             Add(null, keyed, startedBy, delay, loop);
         }
 
+        // The host's: the clip started by this trigger plays at the rate of that float parameter, as a
+        // state's speed multiplier would; call it after the clip's events are added.
+        public void SetSpeedParameter(string startedBy, string parameter)
+        {
+            foreach (ClipEvent e in m_Events)
+            {
+                if (e.startedBy == startedBy)
+                {
+                    e.speedParameter = parameter;
+                }
+            }
+        }
+
         private void Add(string method, Action<GameObject> keyed, string startedBy, float delay, bool loop)
         {
             ClipEvent e = new ClipEvent();
@@ -134,12 +148,17 @@ namespace UnityEngine
             }
         }
 
-        // Counts scaled time times speed and raises what is due.
+        // Counts scaled time times speed (and the clip's speed parameter) and raises what is due.
         internal void Advance(float deltaTime)
         {
             foreach (PendingEvent p in pending.ToArray())
             {
-                p.left -= deltaTime * speed;
+                float rate;
+                if (p.clip.speedParameter == null || !floats.TryGetValue(p.clip.speedParameter, out rate))
+                {
+                    rate = 1f;
+                }
+                p.left -= deltaTime * speed * rate;
                 while (!p.cancelled && p.left <= 0f)
                 {
                     bool again = p.clip.loop && (!bools.ContainsKey(p.clip.startedBy) || bools[p.clip.startedBy]);

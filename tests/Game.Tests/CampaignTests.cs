@@ -174,6 +174,38 @@ public class CampaignTests
     }
 
     [Fact]
+    public void LucifersFrenzyQuickensEachAttack()
+    {
+        using (Play play = Day(2))
+        {
+            play.Do("wait 0.1");
+            EnemyBase boss = Play.Spawn(EnemyPool.ID.Lucifer, 2f, 0f);
+            List<float> attacks = new List<float>();
+            EnemyState last = null;
+            float entered = 0f;
+            for (int frame = 0; frame < 30 * 10 && attacks.Count < 4; frame++)
+            {
+                Host.Frame();
+                if (boss.activeState != last)
+                {
+                    if (last is LuciferAttackState)
+                    {
+                        attacks.Add(Time.timeSinceLevelLoad - entered);
+                    }
+                    last = boss.activeState;
+                    entered = Time.timeSinceLevelLoad;
+                }
+            }
+            // Each attack of the frenzy plays 1.3 times faster than the one before.
+            Assert.Equal(4, attacks.Count);
+            for (int i = 1; i < 4; i++)
+            {
+                Assert.InRange(attacks[i], attacks[i - 1] / 1.3f - 0.04f, attacks[i - 1] / 1.3f + 0.04f);
+            }
+        }
+    }
+
+    [Fact]
     public void WavesComeOneAtATimeAndClearingTheLastWins()
     {
         using (Play play = Day(1, 3))

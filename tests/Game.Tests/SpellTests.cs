@@ -102,7 +102,10 @@ public class SpellTests
         {
             play.Do("wait 1", "tap CastAttack");
             Assert.Equal(100, Mana());
-            play.Do("wait 6", "tap CastAttack", "tap CastAttack");
+            // The pause screen covers the bar until the countdown is over.
+            Assert.Contains("no active object named CastAttack", play.Do("wait 6", "tap Pause", "tap CastAttack"));
+            Assert.Equal(100, Mana());
+            play.Do("tap Resume", "wait 3.2", "tap CastAttack", "tap CastAttack");
             Assert.Equal(90, Mana());
 
             play.Do("hold CastIceShard", "move 1200 600", "move CastIceShard", "release");

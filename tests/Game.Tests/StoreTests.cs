@@ -112,6 +112,26 @@ public class StoreTests
     }
 
     [Fact]
+    public void TheFifthLevelOfAnAchievementIsItsLast()
+    {
+        using Play play = Shop(() =>
+        {
+            GameData.resource.data.totalGold = int.MaxValue;
+            AchievementDataManager achievements = new AchievementDataManager();
+            achievements.Load();
+            achievements.data.achievement[(int)ACHIEVEMENT.GOLD_ACCUMULATED] = 4;
+            achievements.Save();
+        });
+        string claim = "ClaimAchievement" + (int)ACHIEVEMENT.GOLD_ACCUMULATED;
+        Assert.Contains("AchievementClaimed: CLAIMED", play.Do("tap Achievements", "tap " + claim, "show"));
+        Assert.Null(Play.Find(claim));
+        play.Do("tap " + claim);
+        AchievementDataManager saved = new AchievementDataManager();
+        saved.Load();
+        Assert.Equal(5, saved.data.achievement[(int)ACHIEVEMENT.GOLD_ACCUMULATED]);
+    }
+
+    [Fact]
     public void Job12_DailyQuestAttendanceFreeSummonNotificationsAndThe0800Reset()
     {
         using Play play = Shop(() =>
