@@ -109,17 +109,18 @@ public class Device
 
     public void Move(string target)
     {
+        // The drag begins before the target is looked up: what it shows (a cancel area) can be one.
+        if (pressed != null && !dragging)
+        {
+            dragging = true;
+            PointerEventData data = Event(Input.mousePosition);
+            Execute<IBeginDragHandler>(pressed, h => h.OnBeginDrag(data));
+        }
         if (!Target(target, out GameObject go, out Vector3 position))
         {
             return;
         }
         Host.SetMouse(position, Input.GetMouseButton(0));
-        if (pressed != null && !dragging)
-        {
-            dragging = true;
-            PointerEventData data = Event(position);
-            Execute<IBeginDragHandler>(pressed, h => h.OnBeginDrag(data));
-        }
         Hover(go);
         Host.Frame();
     }
@@ -264,6 +265,26 @@ public class Device
         return go.transform.position;
     }
 
+    /// <summary>
+    /// Drawn at alpha 0: its colour, or a CanvasGroup above it.
+    /// </summary>
+    private static bool Faded(Graphic graphic)
+    {
+        if (graphic.color.a <= 0f)
+        {
+            return true;
+        }
+        for (Transform t = graphic.transform; t != null; t = t.parent)
+        {
+            CanvasGroup group = t.GetComponent<CanvasGroup>();
+            if (group != null && group.enabled && group.alpha <= 0f)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     public void Show()
     {
         foreach (GameObject go in Host.SceneObjects())
@@ -275,7 +296,7 @@ public class Device
             TMP_Text tmp = go.GetComponent<TMP_Text>();
             Text text = go.GetComponent<Text>();
             string s = tmp != null && tmp.enabled ? tmp.text : text != null && text.enabled ? text.text : null;
-            if (!string.IsNullOrEmpty(s))
+            if (!string.IsNullOrEmpty(s) && !Faded(tmp != null && tmp.enabled ? tmp : text))
             {
                 output.WriteLine(go.name + ": " + s.Replace("\n", " | "));
             }

@@ -322,6 +322,8 @@ public class ShopTests
             Assert.NotNull(Play.Find("WeaponsTab"));
             Assert.Null(Play.Find("HeroesTab"));
             Assert.Contains("HeroesLockDay: DAY 4", shown);
+            // The farther locks are faded out.
+            Assert.DoesNotContain("SkillsLockDay", shown);
             Assert.DoesNotContain("WeaponsLockDay", shown);
             Assert.Contains("KnockbackLockDay: DAY 4", shown);
             Assert.DoesNotContain("CriticalRateLockDay", shown);

@@ -247,7 +247,7 @@ public class SpellTests
             Assert.Equal(500 - 30 - 45, GameData.resource.data.gold);
             Assert.Equal(new[] { SPELL.Fireball }, GameData.spell.data.equippedSpells);
 
-            play.Do("hold SpellSlot1", "move 960 500", "move SpellCancel", "release", "wait 0.2");
+            play.Do("hold SpellSlot1", "move SpellCancel", "release", "wait 0.2");
             play.Do("tap BuySpellSlot", "wait 0.2", "tap Buy", "wait 0.2");
             GameData.LoadData();
             Assert.Equal(new[] { SPELL.Null, SPELL.Null }, GameData.spell.data.equippedSpells);
