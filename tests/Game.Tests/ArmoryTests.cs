@@ -238,7 +238,7 @@ public class ArmoryTests
             Assert.Equal(-2, GameData.hero.data.equippedHeroes[2]);
             play.Do("hold Ranger", "wait 1.2", "move HeroSlot1", "release", "wait 0.5");
             Assert.Equal(2, GameData.hero.data.equippedHeroes[0]);
-            play.Do("hold HeroSlot1", "move HeroSlot2", "move HeroCancel", "release", "wait 0.5");
+            play.Do("hold HeroSlot1", "move HeroCancel", "release", "wait 0.5");
             play.Do("tap BuyHeroSlot3", "tap Buy", "wait 0.5");
             Reload();
             Assert.Equal(new List<int> { -1, -1, -2, -2, -2, -2 }, GameData.hero.data.equippedHeroes);
