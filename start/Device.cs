@@ -295,8 +295,9 @@ public class Device
             }
             TMP_Text tmp = go.GetComponent<TMP_Text>();
             Text text = go.GetComponent<Text>();
-            string s = tmp != null && tmp.enabled ? tmp.text : text != null && text.enabled ? text.text : null;
-            if (!string.IsNullOrEmpty(s) && !Faded(tmp != null && tmp.enabled ? tmp : text))
+            Graphic graphic = tmp != null && tmp.enabled ? tmp : text != null && text.enabled ? text : null;
+            string s = graphic is TMP_Text shownTmp ? shownTmp.text : graphic is Text shownText ? shownText.text : null;
+            if (!string.IsNullOrEmpty(s) && !Faded(graphic))
             {
                 output.WriteLine(go.name + ": " + s.Replace("\n", " | "));
             }

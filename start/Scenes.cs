@@ -44,8 +44,8 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The camera, the event system, the saved data with its directories and play statistics, and the overlay canvas
-    /// that the scene's UI hangs under (its position is the screen's centre, in pixels).
+    /// The camera, the event system, the saved data with its directories and play statistics, and the
+    /// overlay canvas that the scene's UI hangs under (its position is the screen's centre, in pixels).
     /// </summary>
     public static Transform Common(string name)
     {
