@@ -37,6 +37,7 @@ public class AchievementDataManager {
     public void Load() {
 		if (File.Exists(filepath)) {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
             FileStream file = File.OpenRead(filepath);
 
 			//Try to load game data

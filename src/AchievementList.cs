@@ -130,8 +130,9 @@ public class AchievementList : MonoBehaviour
 
     private void Update()
     {
-        // O key resets all statistics and achievement progress while this menu is active.
-        if (Input.GetKeyDown(KeyCode.O))
+        // In a debug build, the O key resets all statistics and achievement progress while this menu
+        // is active.
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.O))
         {
             ResetAchievements();
         }

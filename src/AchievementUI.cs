@@ -96,7 +96,8 @@ public class AchievementUI : MonoBehaviour
     /// </summary>
     public void OnClaim()
     {
-        Shop.AddRuby(directory.GetReward(GetLevel()));
+        int reward = directory.GetReward(GetLevel());
+        Shop.AddRuby(reward);
         GameData.resource.Save();
 
         data.data.achievement[(int)content.id]++;
@@ -107,8 +108,8 @@ public class AchievementUI : MonoBehaviour
         {
             notif.SubtractNotificationCount();
         }
-        // The animation gets the next level's reward, read after the increment.
-        reBar.PurchaseAnim(claimButton.transform.position, directory.GetReward(GetLevel()));
+        // The animation shows the reward just paid.
+        reBar.PurchaseAnim(claimButton.transform.position, reward);
     }
 
     /// <summary>

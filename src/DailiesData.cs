@@ -61,6 +61,7 @@ public class DailiesDataManager {
 	public void Load() {
 		if (File.Exists(filepath)) {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
             FileStream file = File.OpenRead(filepath);
 
 			//Try to load game data

@@ -122,11 +122,11 @@ public class HelperTab : ShopTab
     }
 
     /// <summary>
-    /// R wipes and saves all hero data on any frame, not only in a debug build.
+    /// In a debug build, R wipes and saves all hero data.
     /// </summary>
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.R))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.R))
         {
             ResetHeroes();
         }
@@ -314,8 +314,8 @@ public class HelperTab : ShopTab
             }
             
             // Scrolling is turned off during the drag so the list does not scroll under the
-            // finger. SetDrag(-1) turns it back on.
-            scroll.enabled = false;
+            // finger; an empty or locked slot starts no drag and leaves it on.
+            scroll.enabled = !dragging;
         }
     }
 

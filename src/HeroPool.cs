@@ -22,12 +22,12 @@ public class HeroPool : MonoBehaviour
     List<HeroContent> legendaryPool = new List<HeroContent>();
 
     /// <summary>
-    /// The roll lies in 0 to 99, so with the defaults common covers 0-70, rare 70-93, epic 93-98
-    /// and legendary 98-99. An empty pool for the chosen rarity throws.
+    /// The roll lies in 0 to 100, so with the defaults common covers 0-70, rare 70-93, epic 93-98
+    /// and legendary 98-100. An empty pool for the chosen rarity throws.
     /// </summary>
     public int GetFromPool()
     {
-        float randomize = Random.Range(0f, 99f);
+        float randomize = Random.Range(0f, 100f);
 
         if (randomize < commonChance)
             return commonPool[Random.Range(0, commonPool.Count)].id;

@@ -53,7 +53,7 @@ public class HeroUIList : MonoBehaviour
 
         // Content height covers at least minimumRows rows. With advance.y 292 and minimumRows 3, 5
         // heroes give max(3, 2) = 3 rows, so 876 plus initialAdvance.y.
-        Content.sizeDelta = initialAdvance + new Vector2(Content.sizeDelta.x, Mathf.Max(minimumRows, (heroUI.Count - 1) / 4 + 1) * advance.y);
+        Content.sizeDelta = new Vector2(Content.sizeDelta.x, initialAdvance.y + Mathf.Max(minimumRows, (heroUI.Count - 1) / 4 + 1) * advance.y);
         return heroUI[id];
     }
 

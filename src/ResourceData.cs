@@ -99,6 +99,9 @@ public class ResourceData {
                 tabUnlocked[i] = false;
             }
         }
+        if (tabUnlocked.Length != (int)MENU_TAB.NUM_IDS) {
+            Array.Resize(ref tabUnlocked, (int)MENU_TAB.NUM_IDS);
+        }
 	}
 }
 
@@ -123,6 +126,7 @@ public class ResourceDataManager {
     public void Load() {
         if (File.Exists(filepath)) {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
             FileStream file = File.OpenRead(filepath);
 
 			//Try to load game data

@@ -28,7 +28,7 @@ public class RubyAd : MonoBehaviour
 
     private void UpdateRubyAd()
     {
-        if (GameData.dailies.data.rubyAds > 0)
+        if (GameData.dailies.data.rubyAds >= 0)
             descText.text = "<color=white>" + GameData.dailies.data.rubyAds.ToString() + "/" + DailiesData.numRubyAds.ToString() + "</color> Available";
         adButton.interactable = GameData.dailies.data.rubyAds > 0;
     }

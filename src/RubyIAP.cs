@@ -21,7 +21,7 @@ public class RubyIAP : ResourceStorePurchase
 
     public void SetProduct(Product product)
     {
-        costText.text = product.metadata.localizedPrice.ToString("C");
+        costText.text = product.metadata.localizedPrice.ToString("N2");
         currencyText.text = product.metadata.isoCurrencyCode;
     }
 

@@ -54,6 +54,7 @@ public class SkillDataManager {
     public void Load() {
         if (File.Exists(filepath)) {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
             FileStream file = File.OpenRead(filepath);
 
 			//Try to load game data

@@ -76,6 +76,7 @@ public class SkillTab : ShopTab
         skill.Reset();
         skill.Save();
         skillList.Reset();
+        SetSkillsDiscoveredText(skillList.GetListCount());
         discoverButton.SetCost(formula.GetSkillCost(skillList.GetListCount()));
         UpdateElixirButtons();
 
@@ -100,6 +101,7 @@ public class SkillTab : ShopTab
         if (rerolledSkillID >= 0)
         {
             skillList.RerollUI((SKILL)rerolledSkillID, directory.Get(discoveredSkillID), skill.data.skill[discoveredSkillID], UpdateElixirButtons, RerollSkill);
+            UpdateElixirButtons();
             rerolledSkillID = -1;
             discoveredSkillID = -1;
         }
@@ -138,12 +140,13 @@ public class SkillTab : ShopTab
     }
 
     /// <summary>
-    /// Sum of the cost for each level already paid, e.g. level 3 refunds cost(0)+cost(1)+cost(2).
+    /// Sum of the cost for each upgrade already paid, e.g. level 3 refunds cost(1)+cost(2); level 1
+    /// came from the discovery.
     /// </summary>
     int GetRefundAmount(SKILL id)
     {
         int refundAmount = 0;
-        for (int i = 0; i < skill.data.skill[(int)id].level; ++i)
+        for (int i = 1; i < skill.data.skill[(int)id].level; ++i)
         {
             refundAmount += (int)directory.Get(id).cost.GetValue(i);
         }
@@ -191,7 +194,7 @@ public class SkillTab : ShopTab
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.R))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.R))
         {
             ResetSkills();
         }

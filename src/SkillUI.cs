@@ -49,7 +49,8 @@ public class SkillUI : MonoBehaviour
         this.content = content;
         this.data = data;
         this.onUpgrade = onUpgrade;
-        // Adds a listener on every Load, so loading the same row twice runs the reroll twice.
+        // A reloaded row drops the listener for the skill it showed before.
+        rerollButton.onClick.RemoveAllListeners();
         rerollButton.onClick.AddListener(() => { onReroll.Invoke(content.id); });
 
         iconImage.sprite = content.icon; 

@@ -12,7 +12,7 @@ public class SplashScene : MonoBehaviour {
     }
 
     private IEnumerator DoSplash() {
-        yield return new WaitForSecondsRealtime(3f);
+        yield return new WaitForSecondsRealtime(splashTime);
         SceneManager.LoadScene(menuScene);
     }
 }

@@ -34,6 +34,10 @@ public class StatData {
             statUnlocked[(int)STAT.Damage] = true;
             statUnlocked[(int)STAT.FireRate] = true;
         }
+        if (statLevel.Length != (int)STAT.NUM_STAT) {
+            Array.Resize(ref statLevel, (int)STAT.NUM_STAT);
+            Array.Resize(ref statUnlocked, (int)STAT.NUM_STAT);
+        }
     }
 }
 
@@ -57,6 +61,7 @@ public class StatDataManager {
     public void Load() {
         if (File.Exists(filepath)) {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
             FileStream file = File.OpenRead(filepath);
 
 			//Try to load game data

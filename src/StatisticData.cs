@@ -51,6 +51,7 @@ public class StatisticDataManager {
     public void Load() {
         if (File.Exists(filepath)) {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
             FileStream file = File.OpenRead(filepath);
 
 			//Try to load game data

@@ -240,6 +240,10 @@ public class ArmoryTests
             Assert.Equal(2, GameData.hero.data.equippedHeroes[0]);
             play.Do("hold HeroSlot1", "move HeroCancel", "release", "wait 0.5");
             play.Do("tap BuyHeroSlot3", "tap Buy", "wait 0.5");
+            // An empty slot starts no drag and leaves the list scrolling; R is no reset on the phone.
+            play.Do("hold HeroSlot2", "move HeroSlot1", "release", "key R", "wait 0.5");
+            Assert.True(Play.Find<ScrollRect>("HeroScroll").enabled);
+            Assert.Equal(2, GameData.hero.data.heroList.Count);
             Reload();
             Assert.Equal(new List<int> { -1, -1, -2, -2, -2, -2 }, GameData.hero.data.equippedHeroes);
             Assert.Equal(5, GameData.resource.data.ruby);
@@ -275,6 +279,13 @@ public class ArmoryTests
         Assert.InRange(weaponCount[1], 170, 270);
         Assert.InRange(heroCount[0], 640, 760);
         Assert.InRange(heroCount[2] + heroCount[3], 30, 110);
+        // Two heroes in a hundred are legendary.
+        int legendary = 0;
+        for (int i = 0; i < 10000; i++)
+        {
+            legendary += heroes.Get(heroPool.GetFromPool()).content.GetComponent<HeroContent>().rarity == RARITY.Legendary ? 1 : 0;
+        }
+        Assert.InRange(legendary, 160, 240);
     }
 
     [Fact]

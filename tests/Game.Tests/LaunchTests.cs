@@ -68,6 +68,22 @@ public class LaunchTests
     }
 
     [Fact]
+    public void ASaveFromBeforeTheLastStatsAndTabsStillLoads()
+    {
+        using Play play = new Play(Scenes.Shop, () =>
+        {
+            GameData.stat.data.statLevel = new int[] { 2, 0, 0, 0, 0, 0 };
+            GameData.stat.data.statUnlocked = new bool[] { true, true, false, false, false, false };
+            GameData.resource.data.tabUnlocked = new bool[] { true, false, false };
+        });
+        string shown = play.Do("wait 1", "show");
+        Assert.DoesNotContain("Exception", shown);
+        Assert.Contains("DamageLevel: 2", shown);
+        Assert.Equal((int)STAT.NUM_STAT, GameData.stat.data.statUnlocked.Length);
+        Assert.Equal((int)MENU_TAB.NUM_IDS, GameData.resource.data.tabUnlocked.Length);
+    }
+
+    [Fact]
     public void ADamagedSaveStartsOver()
     {
         string data;

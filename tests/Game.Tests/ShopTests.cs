@@ -133,12 +133,12 @@ public class ShopTests
             Assert.Contains("SkillLevel: Lv. 2", p.Do("tap UpgradeSkill", "show"));
             Assert.Equal(41, GameData.resource.data.elixir);
 
-            // The reroll costs 10 rubies and refunds the 2 + 4 elixir paid.
-            Assert.Contains("Refund: <color=#ff00ff>6 Elixir", p.Do("tap RerollSkill", "show"));
+            // The reroll costs 10 rubies and refunds the 4 elixir its upgrade cost, not the discovery.
+            Assert.Contains("Refund: <color=#ff00ff>4 Elixir", p.Do("tap RerollSkill", "show"));
             p.Do("tap Buy", "wait 0.6", "tap CloseSkillReveal");
             GameData.LoadData();
             Assert.Equal(20, GameData.resource.data.ruby);
-            Assert.Equal(47, GameData.resource.data.elixir);
+            Assert.Equal(45, GameData.resource.data.elixir);
             Assert.Equal(0, GameData.skill.data.GetLevel(first));
             Assert.Single(Owned());
             Assert.NotEqual(first, Owned()[0]);
@@ -177,8 +177,8 @@ public class ShopTests
             Assert.Contains("SkillMax: MAX", shown);
             Assert.False(Interactable("UpgradeSkill"));
 
-            // Too few rubies: the store opens instead.
-            p.Do("tap RerollSkill", "tap Buy", "wait 0.6");
+            // Too few rubies: the store opens instead. R resets skills only in a debug build.
+            p.Do("tap RerollSkill", "tap Buy", "wait 0.6", "key R");
             Assert.NotNull(Play.Find("CloseStore"));
             Assert.Equal(5, GameData.resource.data.ruby);
             Assert.Equal(10, GameData.skill.data.GetLevel(SKILL.Stage_Retention));

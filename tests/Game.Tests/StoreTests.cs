@@ -125,7 +125,8 @@ public class StoreTests
         string claim = "ClaimAchievement" + (int)ACHIEVEMENT.GOLD_ACCUMULATED;
         Assert.Contains("AchievementClaimed: CLAIMED", play.Do("tap Achievements", "tap " + claim, "show"));
         Assert.Null(Play.Find(claim));
-        play.Do("tap " + claim);
+        // Nor does the O key, a reset only in a debug build, take them back.
+        play.Do("tap " + claim, "key O");
         AchievementDataManager saved = new AchievementDataManager();
         saved.Load();
         Assert.Equal(5, saved.data.achievement[(int)ACHIEVEMENT.GOLD_ACCUMULATED]);
