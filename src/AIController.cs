@@ -88,9 +88,8 @@ public class AIController : MonoBehaviour {
         OnShoot (newTarget);
         target = newTarget;
       } else {
-        // With no enemy left the shot still goes at the old target reference, which may already be
-        // inactive or destroyed.
-        OnShoot (target);
+        // With no enemy left the shot still goes at the old target, if it was not destroyed.
+        if (target) OnShoot (target);
         target = null;
       }
     }

@@ -11,9 +11,8 @@ public class EstherShooter : Shooter {
     // z of -100 places the zap in front of the 2D scene on the camera axis.
     position.Set (transform.position.x, transform.position.y, -100);
     GameObject projectile = projectilePool.Instantiate (position, Quaternion.Euler (0, 0, angle));
-    // Values are written to the prefab's component, not the spawned instance's.
-    projectilePrefab.GetComponent<ZapAoETrigger>().SetDamage (stats.damage);
-    projectilePrefab.GetComponent<ZapAoETrigger>().SetCurrentHealthDamage (bloodrazor);
+    projectile.GetComponent<ZapAoETrigger>().SetDamage (stats.damage);
+    projectile.GetComponent<ZapAoETrigger>().SetCurrentHealthDamage (bloodrazor);
     return projectile;
   }
 

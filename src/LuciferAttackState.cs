@@ -16,8 +16,16 @@ public class LuciferAttackState : EnemyAttackMoveState
     public override void OnEnemyAwake()
     {
         base.OnEnemyAwake();
-        // Runs once per instance in Awake, so frenzied damage is not reset when the boss is reused
-        // from the pool.
+        frenziedDamage = damage;
+        frenzyCounter = 0;
+    }
+
+    /// <summary>
+    /// A boss reused from the pool starts again at its base damage.
+    /// </summary>
+    public override void OnEnemyEnable()
+    {
+        base.OnEnemyEnable();
         frenziedDamage = damage;
         frenzyCounter = 0;
     }

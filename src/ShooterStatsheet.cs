@@ -29,7 +29,7 @@ public class ShooterStatsheet {
     // second.
     firerate = firerate > 0 ? firerate : 1 / data.GetStat ("cooldown", level);
     // Default knockback value of skill statsheet
-    knockback = Mathf.Max (baseKnockback, (int) data.GetStat("knockback", level));
+    knockback = Mathf.Max (baseKnockback, data.GetStat("knockback", level));
     critChance = data.GetStat ("crit", level);
     // Critical multiplier never drops below 2x.
     critDamage = Mathf.Max (2, data.GetStat ("crit_damage", level) * 0.01f);

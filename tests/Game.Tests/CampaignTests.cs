@@ -202,6 +202,17 @@ public class CampaignTests
             {
                 Assert.InRange(attacks[i], attacks[i - 1] / 1.3f - 0.04f, attacks[i - 1] / 1.3f + 0.04f);
             }
+
+            // The frenzy raised its damage; the same boss, killed and taken from the pool again, hits for 1.
+            KillAll();
+            play.Do("wait 5");
+            int health = int.Parse(Play.Text("BaseHealth"));
+            Assert.Same(boss, Play.Spawn(EnemyPool.ID.Lucifer, 2f, 0f));
+            for (int frame = 0; frame < 30 * 2 && Play.Text("BaseHealth") == health.ToString(); frame++)
+            {
+                Host.Frame();
+            }
+            Assert.Equal(health - 1, int.Parse(Play.Text("BaseHealth")));
         }
     }
 
