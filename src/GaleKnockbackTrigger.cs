@@ -14,9 +14,9 @@ public class GaleKnockbackTrigger : TravellingKnockbackTrigger
 
     protected override void OnHitEnemyResponse(EnemyBase enemy)
     {
-        // Enemies lower than 3.5 get hit later, as if the gust travels upward; y = 1.5 with a
-        // scale of 0.1 waits 0.2 s.
-        StartCoroutine(DelayedHit(enemy, Mathf.Max(0f, (3.5f - enemy.transform.position.y) * delayScale)));
+        // Enemies lower than topY get hit later, as if the gust travels upward; with topY 3.5,
+        // y = 1.5 and a scale of 0.1 waits 0.2 s.
+        StartCoroutine(DelayedHit(enemy, Mathf.Max(0f, (topY - enemy.transform.position.y) * delayScale)));
     }
 
     private IEnumerator DelayedHit(EnemyBase enemy, float delay)

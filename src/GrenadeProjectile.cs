@@ -62,7 +62,8 @@ public class GrenadeProjectile : BouncyProjectile {
     time *= dist / 16;
     velocity = shotSpeed;
     // From d = v t + a t²/2: with dist 8, speed 10 and time 1.5, deceleration is about -6.2.
-    deceleration = (2 * (dist - (velocity*time))) / (time * time);
+    // A throw onto its own spawn point has no fuse and keeps its speed.
+    deceleration = time > 0 ? (2 * (dist - (velocity*time))) / (time * time) : 0;
     StartCoroutine (TimedDestroy (time));
   }
 

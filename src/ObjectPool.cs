@@ -22,7 +22,7 @@ public class ObjectPool : MonoBehaviour
 
     public void Prepare(int count)
     {
-        GetPoolCount();
+        count -= GetPoolCount();
         if (count > 0)
         {
             Add(count);

@@ -22,7 +22,10 @@ public class Spell : ObjectPoolManager
     {
         spellAnimPool = CreateObjectPool(spellAnimPrefab);
         // One instance is created ahead of time for the first cast.
-        spellAnimPool.Prepare(1);
+        if (spellAnimPool)
+        {
+            spellAnimPool.Prepare(1);
+        }
     }
 
     public void SetStats(SpellStatsheet stats)
@@ -91,8 +94,9 @@ public class Spell : ObjectPoolManager
 
     protected void UseSpell()
     {
-        // Casts at the prefab's own stored position, without any aiming.
-        UseSpell(spellAnimPrefab.transform.position, Quaternion.identity);
+        // Casts at the prefab's own stored position, without any aiming; with no prefab nothing is
+        // spawned, so the position is unused.
+        UseSpell(spellAnimPrefab ? spellAnimPrefab.transform.position : Vector3.zero, Quaternion.identity);
     }
 
     protected virtual void UseSpell(Transform transform)

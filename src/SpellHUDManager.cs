@@ -51,9 +51,8 @@ public class SpellHUDManager : MonoBehaviour
         int spellCount = 0;
         if(overwriteSpells)
         {
-            // With the override on, all non-Null inspector entries are counted, but the build loop
-            // below reads only the first spellCount entries. A Null placed among them therefore
-            // drops later spells.
+            // With the override on, all non-Null inspector entries are counted; the build loop
+            // below skips the Null entries among them.
             foreach (SPELL spell in spell)
             {
                 if (spell != SPELL.Null)
@@ -79,7 +78,7 @@ public class SpellHUDManager : MonoBehaviour
             }
         }
         int index = 0;
-        for (int i = 0; i < spellCount; i++)
+        for (int i = 0; i < spell.Length && index < spellCount; i++)
         {
            
             if (spell[i] != SPELL.Null)
