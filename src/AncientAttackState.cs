@@ -35,7 +35,7 @@ public class AncientAttackState : EnemyAttackMoveState
     {
         // Damage grows as damage^streak. For example, damage 2 over streaks 1, 2, 3 gives 2, 4 and
         // 8.
-        enemy.OnBaseHit((int)Mathf.Pow((float)damage, (float)hitStreak));
+        enemy.OnBaseHit((int)Mathf.Pow(damage, hitStreak));
 
         // larger camera shakes for higher hit streaks
         cameraShake.shakeAmount = baseCameraShake.shakeAmount + addCameraShake.shakeAmount * (hitStreak - 1);

@@ -10,7 +10,7 @@ public class EleanorShooter : Shooter {
 
   public override int Fire (Vector3 target) {
     if (projectilePrefab) {
-      Vector3 direction = (Vector3) (target - transform.position);
+      Vector3 direction = target - transform.position;
       // Flattens the aim to the 2D plane before normalising.
       direction.Scale (new Vector3 (1, 1, 0));
       direction.Normalize ();

@@ -121,7 +121,7 @@ public class EnemyBase : MonoBehaviour
             // Beyond stage 50 the formula value is multiplied by (1.75 + 0.25*floor(t))^t. Stage
             // 51 gives t=1 and a factor of 2. Stage 101 gives t=2 and a factor of 2.25^2 = 5.06.
             // Health is truncated to a whole number.
-            float t = (float)(StageManager.GetStageNo() - 1) / 50f;
+            float t = (StageManager.GetStageNo() - 1) / 50f;
             totalHealth = (int)(healthFormula.GetY(StageManager.GetStageNo() - 1) * Mathf.Pow(1.75f + 0.25f * (int)t, t));
         }
         

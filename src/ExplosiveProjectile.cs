@@ -42,10 +42,10 @@ public class ExplosiveProjectile : Projectile {
     if (!destroyed) {
       if (GenerateCrit()) {
         // Each split part is at least 1 damage, so low damage never rounds to zero.
-        critExplosionPool.Instantiate ((Vector3) (rigid.position + (direction * explosionOffset)), Quaternion.identity)
+        critExplosionPool.Instantiate (rigid.position + (direction * explosionOffset), Quaternion.identity)
           .GetComponentInChildren<ProjectileDamageTrigger>().Set (Mathf.Max (1, GetDamage() * stat.critDamage * explosionDamageShare), stat.knockback * explosionKnockbackShare);
       } else {
-        explosionPool.Instantiate ((Vector3) (rigid.position + (direction * explosionOffset)), Quaternion.identity)
+        explosionPool.Instantiate (rigid.position + (direction * explosionOffset), Quaternion.identity)
           .GetComponentInChildren<ProjectileDamageTrigger>().Set (Mathf.Max (1, GetDamage() * explosionDamageShare), stat.knockback * explosionKnockbackShare);
       }
       base.DestroyProjectile();

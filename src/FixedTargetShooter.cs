@@ -8,7 +8,7 @@ public class FixedTargetShooter : Shooter {
   private Vector2 target = Vector2.zero;
 
   protected override GameObject GenerateProjectile(Vector3 direction, float angle) {
-    return projectilePool.Instantiate ((Vector3) target, Quaternion.identity);
+    return projectilePool.Instantiate (target, Quaternion.identity);
   }
 
   public override int Fire (Vector3 target) {

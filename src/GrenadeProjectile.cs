@@ -83,10 +83,10 @@ public class GrenadeProjectile : BouncyProjectile {
   public override void DestroyProjectile() {
     if (!destroyed) {
       if (GenerateCrit()) {
-        critExplosionPool.Instantiate ((Vector3) rigid.position, Quaternion.identity)
+        critExplosionPool.Instantiate (rigid.position, Quaternion.identity)
           .GetComponentInChildren<ProjectileDamageTrigger>().Set (Mathf.Max (1, GetDamage() * stat.critDamage * explosionDamageShare), stat.knockback * explosionKnockbackShare);
       } else {
-        explosionPool.Instantiate ((Vector3) rigid.position, Quaternion.identity)
+        explosionPool.Instantiate (rigid.position, Quaternion.identity)
           .GetComponentInChildren<ProjectileDamageTrigger>().Set (Mathf.Max (1, GetDamage() * explosionDamageShare), stat.knockback * explosionKnockbackShare);
       }
       base.DestroyProjectile();
