@@ -33,10 +33,9 @@ public class AIController : MonoBehaviour {
   }
 
   /// <summary>
-  /// Despite the name, this returns whichever object carries the "Enemy" tag first, not the nearest
-  /// one.
+  /// Returns whichever object carries the "Enemy" tag first, not the nearest one.
   /// </summary>
-  private GameObject FindClosestEnemy () {
+  private GameObject FindEnemy () {
     return GameObject.FindGameObjectWithTag ("Enemy");
   }
 
@@ -68,7 +67,7 @@ public class AIController : MonoBehaviour {
   protected virtual void BeginShoot () {
     if (target && target.activeInHierarchy) OnBeginShoot ();
     else {
-      target = FindClosestEnemy ();
+      target = FindEnemy ();
       if (target) OnBeginShoot ();
       else target = null;
     }
@@ -83,7 +82,7 @@ public class AIController : MonoBehaviour {
     if (target && target.activeInHierarchy) {
       OnShoot (target);
     } else {
-      GameObject newTarget = FindClosestEnemy ();
+      GameObject newTarget = FindEnemy ();
       if (newTarget) {
         OnShoot (newTarget);
         target = newTarget;
