@@ -42,7 +42,7 @@ public class LuciferAttackState : EnemyAttackMoveState
         anim.SetTrigger("Attack");
         // The animation speeds up geometrically within a frenzy: speedIncrement^n. With 1.5 the
         // fourth attack plays 1.5^3 ≈ 3.4x as fast.
-        SetSpeed(Mathf.Pow(speedIncrement, (float)frenzyCounter));
+        SetSpeed(Mathf.Pow(speedIncrement, frenzyCounter));
     }
 
     void SetSpeed(float speed)

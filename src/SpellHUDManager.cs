@@ -83,7 +83,7 @@ public class SpellHUDManager : MonoBehaviour
            
             if (spell[i] != SPELL.Null)
             {
-                GameObject hud = (GameObject)Instantiate(hudPrefab, transform);
+                GameObject hud = Instantiate(hudPrefab, transform);
                 // Centres the row on this transform. With 3 buttons and a spacing of 100 they sit
                 // at x = -100, 0 and 100.
                 hud.GetComponent<RectTransform>().anchoredPosition = new Vector2(index * distBetweenHUD - 0.5f * (spellCount - 1) * distBetweenHUD, 0);
