@@ -4,8 +4,7 @@ public class TargetedSpellShooter : TargetedShooter {
     protected override GameObject GenerateProjectile(Vector3 direction, float angle) {
         GameObject projectile = base.GenerateProjectile(direction, angle);
 
-        var trigger = projectile.GetComponent<SpellTriggerManager>();
-        trigger.SetDamage(stats.damage);
+        projectile.GetComponent<SpellTriggerManager>().SetDamage(stats.damage);
         return projectile;
     }
 
