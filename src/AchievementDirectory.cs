@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class AchievementDirectory : MonoBehaviour {
-  [SerializeField] private AchievementContent[] node = new AchievementContent[14];
+  [SerializeField] private AchievementContent[] node = new AchievementContent[(int)ACHIEVEMENT.NUM_ID];
   [SerializeField] private int[] reward = new int[AchievementContent.NUM_LEVELS];
 
   public AchievementContent Get(int index) {

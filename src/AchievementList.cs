@@ -93,8 +93,8 @@ public class AchievementList : MonoBehaviour
         rectContent.sizeDelta = Vector2.up * initialAdvance;
 
         int unclaimed = 0;
-        // Row count is fixed at 14 and must match the directory and ACHIEVEMENT enum.
-        for (int i = 0; i < 14; ++ i)
+        // One row per ACHIEVEMENT id; the directory must hold that many.
+        for (int i = 0; i < (int)ACHIEVEMENT.NUM_ID; ++ i)
         {
             var ach = directory.Get(i);
             AchievementUI newAch = Instantiate(prefab);
