@@ -7,7 +7,7 @@ public class HeroLoadoutManager : MonoBehaviour
     /// <summary>
     /// Replaced in Awake by the child slots. The six numbered slots assume at least six children.
     /// </summary>
-    private HeroLoadoutUI[] heroLoadout = new HeroLoadoutUI[6];
+    private HeroLoadoutUI[] heroLoadout = new HeroLoadoutUI[HeroesData.NUM_SLOTS];
     
     private void Awake()
     {
@@ -15,7 +15,7 @@ public class HeroLoadoutManager : MonoBehaviour
         
         // Slot numbers follow the children's order in the hierarchy and must match the indexes of
         // equippedHeroes.
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < HeroesData.NUM_SLOTS; i++)
         {
             heroLoadout[i].slotNo = i;
         }
