@@ -21,7 +21,7 @@ public class SkillContent
 public class SkillDirectory : MonoBehaviour
 {
     [SerializeField]
-    SkillContent[] node = new SkillContent[16];
+    SkillContent[] node = new SkillContent[(int)SKILL.NUM_SKILL];
 
     public SkillContent Get(int id)
     {

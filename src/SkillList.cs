@@ -35,7 +35,7 @@ public class SkillList : MonoBehaviour {
     }
 
     public void LoadList(SkillDirectory directory, SkillsData data, UnityAction onUpgrade, UnityAction<SKILL> onReroll) {
-        for (int i = 0; i < 16; i++) {
+        for (int i = 0; i < (int)SKILL.NUM_SKILL; i++) {
             if (data.skill[i].level > 0) {
                 AddUI(directory.Get(i), data.skill[i], onUpgrade, onReroll);
             }

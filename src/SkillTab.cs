@@ -32,7 +32,7 @@ public class SkillTab : ShopTab
 
     void SetSkillsDiscoveredText(int numSkills)
     {
-        skillsDiscoveredText.text = numSkills + "/" + 16.ToString() + " Skills Discovered";
+        skillsDiscoveredText.text = numSkills + "/" + ((int)SKILL.NUM_SKILL).ToString() + " Skills Discovered";
     }
 
     public override void LoadTab()
@@ -50,7 +50,7 @@ public class SkillTab : ShopTab
         discoverButton.SetCost(formula.GetSkillCost(skillList.GetListCount()));
 
         // Fills the pool by appending, so calling LoadTab more than once adds duplicate entries.
-        for (int i = 0; i < 16; ++i)
+        for (int i = 0; i < (int)SKILL.NUM_SKILL; ++i)
         {
             if (skill.data.skill[i].level < 1)
             {
@@ -83,7 +83,7 @@ public class SkillTab : ShopTab
         // Cleared before refilling, because after a reset every skill at level 0 goes back into
         // the pool.
         skillDiscoverPool.Clear();
-        for (int i = 0; i < 16; ++i)
+        for (int i = 0; i < (int)SKILL.NUM_SKILL; ++i)
         {
             if (skill.data.skill[i].level < 1)
             {
