@@ -15,7 +15,7 @@ public class QuestContent
 public class QuestDirectory : MonoBehaviour
 {
     [SerializeField]
-    QuestContent[] node = new QuestContent[8];
+    QuestContent[] node = new QuestContent[(int)QUEST.NULL];
 
     /// <summary>
     /// The index is used as stored, with no bounds check, so it must lie within the eight

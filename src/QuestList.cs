@@ -14,7 +14,7 @@ public class QuestList : MonoBehaviour
     /// One row per quest slot; a row's claim button calls OnClaim with its slot.
     /// </summary>
     [SerializeField]
-    private QuestUI[] questUI = new QuestUI[3];
+    private QuestUI[] questUI = new QuestUI[QuestData.MAX_QUESTS];
     [SerializeField]
     private int reward = 10;
     [SerializeField]
