@@ -56,7 +56,7 @@ public class SpellUIList : MonoBehaviour
         if (upgradedSpell.level == 1)
         {
             notif.SubtractNotificationCount();
-            tierNotif[(int)upgradedSpell.tier - 1].SubtractNotificationCount();
+            tierNotif[upgradedSpell.tier - 1].SubtractNotificationCount();
         }
 
         foreach (KeyValuePair<SPELL, SpellUI> spell in spellUI)
@@ -68,7 +68,7 @@ public class SpellUIList : MonoBehaviour
     /// </summary>
     public bool IsShowingTier(int tier)
     {
-        return this.scrollRect[(int)tier].enabled;
+        return this.scrollRect[tier].enabled;
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public class SpellUIList : MonoBehaviour
 
     private SpellUI Add(SPELL id, SpellContent spell, SpellDirectory dir, SpellData data, UnityAction<SPELL> upgradeSpell)
     {
-        RectTransform Content = this.Content[(int)spell.tier - 1];
+        RectTransform Content = this.Content[spell.tier - 1];
         GameObject spawnedSpell = Instantiate(SpellUIPrefab);
 
         // Rows stack downward. With the defaults, the third row in a tier sits at y = -8 - 2*110 =
