@@ -3,7 +3,7 @@ using UnityEngine;
 public class StatDirectory : MonoBehaviour
 {
     [SerializeField]
-    StatDirectoryNode[] node = new StatDirectoryNode[8];
+    StatDirectoryNode[] node = new StatDirectoryNode[(int)STAT.NUM_STAT];
     public static float projectileDamageGain = 0.2f;
     public static int projectilePerEveryLevel = 3;
     public static int maxProjectiles = 4;
@@ -14,7 +14,7 @@ public class StatDirectory : MonoBehaviour
     /// </summary>
     public StatDirectory()
     {
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < (int)STAT.NUM_STAT; i++)
             node[i].id = (STAT)i;
     }
 

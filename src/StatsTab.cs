@@ -7,7 +7,7 @@ using UnityEngine.Events;
 public class StatsTab : ShopTab
 {
     [SerializeField] 
-    private StatUI[] statUI = new StatUI[8];
+    private StatUI[] statUI = new StatUI[(int)STAT.NUM_STAT];
     private StatDataManager stat;
     [SerializeField]
     private StatLockManager statLock;
@@ -18,7 +18,7 @@ public class StatsTab : ShopTab
     {
         base.LoadTab();
         stat = GameData.stat;
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < (int)STAT.NUM_STAT; i++)
         {
 
             // The null check only protects IsUnlocked; a null slot would still fail in the else
@@ -43,7 +43,7 @@ public class StatsTab : ShopTab
     public override void OnOpenTab()
     {
         base.OnOpenTab();
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < (int)STAT.NUM_STAT; i++)
             statUI[i].UpdateUI(stat.data.statLevel[i]);
 
         UpdateUpgradeButtons();
@@ -51,7 +51,7 @@ public class StatsTab : ShopTab
 
     protected void OnResetStats()
     {
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < (int)STAT.NUM_STAT; i++)
         {
             if (statUI[i] && statUI[i].IsUnlocked())
                 statUI[i].UpdateUI(0);
