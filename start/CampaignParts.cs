@@ -113,7 +113,7 @@ public static class CampaignParts
         Transform hand = Make.Object("Hand", keeper.transform).transform;
         hand.localPosition = new Vector3(0.5f, 0f, 0f);
         PlayerAnim player = Make.Set(Make.Add<PlayerAnim>(keeper), "hand", hand);
-        Transform[] heroes = new Transform[6];
+        Transform[] heroes = new Transform[HeroesData.NUM_SLOTS];
         for (int i = 0; i < heroes.Length; i++)
         {
             heroes[i] = Make.Object("HeroSlot" + i, wall.transform).transform;

@@ -167,7 +167,7 @@ public static class HeroParts
 
         HeroLoadoutManager loadout = Build.Child<HeroLoadoutManager>(tab, "HeroLoadout");
         loadout.transform.localPosition = new Vector3(-500, -380, 0);
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < HeroesData.NUM_SLOTS; i++)
         {
             int slot = i;
             GameObject go = Build.Object("HeroSlot" + (i + 1), loadout.transform);

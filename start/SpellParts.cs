@@ -22,7 +22,7 @@ public static class SpellParts
             return directory;
         }
         directory = Host.CreatePrefab("SpellDirectory");
-        SpellDirectoryNode[] nodes = new SpellDirectoryNode[15];
+        SpellDirectoryNode[] nodes = new SpellDirectoryNode[(int)SPELL.Null];
         for (int i = 0; i < nodes.Length; i++)
         {
             SpellContent content = Content((SPELL)i, directory.transform);
