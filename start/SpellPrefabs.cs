@@ -176,8 +176,7 @@ public static class SpellPrefabs
         Build.Set(trigger, "lifeTime", 0.1f);
         if (trigger is FireballAoETrigger)
         {
-            DoTEffect dot = new DoTEffect { tickRate = 0.5f, statusEffectColor = color, damageColor = color };
-            Build.Set(trigger, "dot", dot);
+            Build.Set(trigger, "dot", new DoTEffect { tickRate = 0.5f, statusEffectColor = color, damageColor = color });
         }
         if (trigger is IceShardAoETrigger)
         {
