@@ -18,10 +18,10 @@ namespace UnityEngine
             float hx = m_Size.x * 0.5f;
             float hy = m_Size.y * 0.5f;
             round = false;
-            corners[0] = t.Point(new Vector3(o.x - hx, o.y - hy, 0f));
-            corners[1] = t.Point(new Vector3(o.x + hx, o.y - hy, 0f));
-            corners[2] = t.Point(new Vector3(o.x + hx, o.y + hy, 0f));
-            corners[3] = t.Point(new Vector3(o.x - hx, o.y + hy, 0f));
+            corners[0] = t.TransformPoint(new Vector3(o.x - hx, o.y - hy, 0f));
+            corners[1] = t.TransformPoint(new Vector3(o.x + hx, o.y - hy, 0f));
+            corners[2] = t.TransformPoint(new Vector3(o.x + hx, o.y + hy, 0f));
+            corners[3] = t.TransformPoint(new Vector3(o.x - hx, o.y + hy, 0f));
             minX = maxX = corners[0].x;
             minY = maxY = corners[0].y;
             for (int i = 1; i < 4; i++)

@@ -16,7 +16,7 @@ namespace UnityEngine
             Transform t = transform;
             Vector3 scale = t.lossyScale;
             round = true;
-            center = t.Point(offset);
+            center = t.TransformPoint(offset);
             worldRadius = m_Radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y));
             minX = center.x - worldRadius;
             maxX = center.x + worldRadius;

@@ -35,8 +35,8 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parentTransform == null ? localPositionValue : parentTransform.Point(localPositionValue); }
-            set { localPositionValue = parentTransform == null ? value : parentTransform.InversePoint(value); }
+            get { return parentTransform == null ? localPositionValue : parentTransform.TransformPoint(localPositionValue); }
+            set { localPositionValue = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
         }
 
         public Quaternion rotation
@@ -133,15 +133,15 @@ namespace UnityEngine
         }
 
         // A point in this transform's space, in world space.
-        internal Vector3 Point(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 inParent = localPositionValue + localRotationValue * Vector3.Scale(localScaleValue, p);
-            return parentTransform == null ? inParent : parentTransform.Point(inParent);
+            return parentTransform == null ? inParent : parentTransform.TransformPoint(inParent);
         }
 
-        internal Vector3 InversePoint(Vector3 world)
+        internal Vector3 InverseTransformPoint(Vector3 world)
         {
-            Vector3 inParent = parentTransform == null ? world : parentTransform.InversePoint(world);
+            Vector3 inParent = parentTransform == null ? world : parentTransform.InverseTransformPoint(world);
             return Divide(Quaternion.Inverse(localRotationValue) * (inParent - localPositionValue), localScaleValue);
         }
 
