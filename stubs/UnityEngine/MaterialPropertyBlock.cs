@@ -15,7 +15,7 @@ namespace UnityEngine
         public Color GetColor(string name)
         {
             Color value;
-            return colors.TryGetValue(name, out value) ? value : new Color(0f, 0f, 0f, 0f);
+            return colors.TryGetValue(name, out value) ? value : Color.clear;
         }
     }
 }
