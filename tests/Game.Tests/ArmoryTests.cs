@@ -1,4 +1,4 @@
-// Jobs 7 (weapons) and 8 (heroes), played in the shop and then in battle, and the rules they rest on.
+// Weapons and heroes, played in the shop and then in battle, and the rules they rest on.
 using System;
 using System.Collections.Generic;
 using TMPro;

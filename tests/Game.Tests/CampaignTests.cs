@@ -1,4 +1,4 @@
-// Jobs 2 and 3: a campaign day and the boss days, and the rules they rest on (damage, waves, boss
+// A campaign day and the boss days, and the rules they rest on (damage, waves, boss
 // days, slows and burns, coins and crates).
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 1 (launch) and 17 (save and resume).
+// The launch, and saving and resuming.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
 // The shop's frame, stats and skills tabs, the rewind, the leaderboards, the unlocks by day and the
-// small screens (jobs 5, 9, 13, 14, 15, 16), played through the shop scene as the start builds it.
+// small screens, played through the shop scene as the start builds it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -49,7 +49,7 @@ public class ShopTests
         return Play.Find<Button>(name).interactable;
     }
 
-    // Job 5: a stat bought with gold; the gold, the level and the count are saved.
+    // A stat bought with gold; the gold, the level and the count are saved.
     [Fact]
     public void Job5_UpgradeStatWithGold()
     {
@@ -109,7 +109,7 @@ public class ShopTests
         }
     }
 
-    // Job 9: a skill discovered with elixir, upgraded, then rerolled with rubies for another.
+    // A skill discovered with elixir, upgraded, then rerolled with rubies for another.
     [Fact]
     public void Job9_DiscoverUpgradeAndRerollSkill()
     {
@@ -185,7 +185,7 @@ public class ShopTests
         }
     }
 
-    // Job 13: the rewind pays elixir and goes back to day 1; the headstart skips days for their gold.
+    // The rewind pays elixir and goes back to day 1; the headstart skips days for their gold.
     [Fact]
     public void Job13_RewindForElixirThenSkipDays()
     {
@@ -274,7 +274,7 @@ public class ShopTests
         }
     }
 
-    // Job 14: scores are sent when the shop opens; the leaderboard, after signing in when offline.
+    // Scores are sent when the shop opens; the leaderboard, after signing in when offline.
     [Fact]
     public void Job14_ScoresSentAndLeaderboardShown()
     {
@@ -303,7 +303,7 @@ public class ShopTests
         }
     }
 
-    // Job 15: on reaching day 3 the new tabs, stats, spells and buttons are shown one after another,
+    // On reaching day 3 the new tabs, stats, spells and buttons are shown one after another,
     // each saved as seen; locks show the day of the next.
     [Fact]
     public void Job15_UnlocksByDayWithAnimations()
@@ -376,7 +376,7 @@ public class ShopTests
         return true;
     }
 
-    // Job 16: sound off and on, a link, the mode choice to the campaign.
+    // Sound off and on, a link, the mode choice to the campaign.
     [Fact]
     public void Job16_SoundLinkAndCampaignChoice()
     {
@@ -396,7 +396,7 @@ public class ShopTests
         }
     }
 
-    // Job 16: the review prompt after the day's reward from day 31, once; Escape back to the menu.
+    // The review prompt after the day's reward from day 31, once; Escape back to the menu.
     [Fact]
     public void Job16_ReviewPromptAndEscapeToMenu()
     {

@@ -1,4 +1,4 @@
-// Jobs 4 and 6: casting spells in battle and the Spells tab, and the rules they rest on (mana and
+// Casting spells in battle and the Spells tab, and the rules they rest on (mana and
 // cooldown refusals, prices, the loadout drag, and the spells' effects on enemies).
 using System;
 using UnityEngine;

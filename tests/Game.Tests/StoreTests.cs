@@ -1,4 +1,4 @@
-// Jobs 10 (store), 11 (achievements) and 12 (dailies), played in the shop, and the rules they rest on.
+// The store, achievements and dailies, played in the shop, and the rules they rest on.
 using System;
 using System.Collections.Generic;
 using Assets.SimpleAndroidNotifications;
