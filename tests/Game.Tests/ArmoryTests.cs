@@ -85,7 +85,7 @@ public class ArmoryTests
     }
 
     [Fact]
-    public void Job7_CrateRevealsAWeapon_EquipSellAndSlots_TheCampaignShootsIt()
+    public void CrateRevealsAWeapon_EquipSellAndSlots_TheCampaignShootsIt()
     {
         string data;
         using (Play play = Shop("WeaponsTab", () =>
@@ -127,7 +127,7 @@ public class ArmoryTests
     }
 
     [Fact]
-    public void Job8_SummonFreeThenWithTickets_DuplicatesLevelUp_EquipBySlotDrag_BuySlot_TheHeroFights()
+    public void SummonFreeThenWithTickets_DuplicatesLevelUp_EquipBySlotDrag_BuySlot_TheHeroFights()
     {
         string data;
         string first;

@@ -51,7 +51,7 @@ public class ShopTests
 
     // A stat bought with gold; the gold, the level and the count are saved.
     [Fact]
-    public void Job5_UpgradeStatWithGold()
+    public void UpgradeStatWithGold()
     {
         using (Play p = new Play(Scenes.Shop, Day(1, () => GameData.resource.data.gold = 100)))
         {
@@ -111,7 +111,7 @@ public class ShopTests
 
     // A skill discovered with elixir, upgraded, then rerolled with rubies for another.
     [Fact]
-    public void Job9_DiscoverUpgradeAndRerollSkill()
+    public void DiscoverUpgradeAndRerollSkill()
     {
         using (Play p = new Play(Scenes.Shop, Day(5, () =>
         {
@@ -187,7 +187,7 @@ public class ShopTests
 
     // The rewind pays elixir and goes back to day 1; the headstart skips days for their gold.
     [Fact]
-    public void Job13_RewindForElixirThenSkipDays()
+    public void RewindForElixirThenSkipDays()
     {
         using (Play p = new Play(Scenes.Shop, Day(12, () =>
         {
@@ -276,7 +276,7 @@ public class ShopTests
 
     // Scores are sent when the shop opens; the leaderboard, after signing in when offline.
     [Fact]
-    public void Job14_ScoresSentAndLeaderboardShown()
+    public void ScoresSentAndLeaderboardShown()
     {
         Social.bestScores.Clear();
         typeof(LocalUser).GetProperty("authenticated").SetValue(Social.localUser, false);
@@ -306,7 +306,7 @@ public class ShopTests
     // On reaching day 3 the new tabs, stats, spells and buttons are shown one after another,
     // each saved as seen; locks show the day of the next.
     [Fact]
-    public void Job15_UnlocksByDayWithAnimations()
+    public void UnlocksByDayWithAnimations()
     {
         string data;
         bool[] spellsBefore;
@@ -378,7 +378,7 @@ public class ShopTests
 
     // Sound off and on, a link, the mode choice to the campaign.
     [Fact]
-    public void Job16_SoundLinkAndCampaignChoice()
+    public void SoundLinkAndCampaignChoice()
     {
         using (Play p = new Play(Scenes.Shop, Day(3)))
         {
@@ -398,7 +398,7 @@ public class ShopTests
 
     // The review prompt after the day's reward from day 31, once; Escape back to the menu.
     [Fact]
-    public void Job16_ReviewPromptAndEscapeToMenu()
+    public void ReviewPromptAndEscapeToMenu()
     {
         Action claimed = () => GameData.dailies.data.claimedAttendance = true;
         using (Play p = new Play(Scenes.Shop, Day(30, claimed)))

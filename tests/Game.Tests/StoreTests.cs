@@ -57,7 +57,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void Job10_StoreSellsForRubies_InAppIsUnpaid_AdsPayRubies()
+    public void StoreSellsForRubies_InAppIsUnpaid_AdsPayRubies()
     {
         using Play play = Shop(() => GameData.resource.data.ruby = 1000);
         int gold = Pack(100, 50, SKILL.Gold_Multiplier);
@@ -87,7 +87,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void Job11_AchievementFilledByPlay_ClaimedLevelByLevel()
+    public void AchievementFilledByPlay_ClaimedLevelByLevel()
     {
         using Play play = Shop(() =>
         {
@@ -133,7 +133,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void Job12_DailyQuestAttendanceFreeSummonNotificationsAndThe0800Reset()
+    public void DailyQuestAttendanceFreeSummonNotificationsAndThe0800Reset()
     {
         using Play play = Shop(() =>
         {
