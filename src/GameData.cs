@@ -78,7 +78,7 @@ public class GameData : MonoBehaviour {
     }
 	
 	//Directories
-	public static StatDirectory GetStatDirectoryy() {
+	public static StatDirectory GetStatDirectory() {
 		return statDirectory;
 	}
 	
