@@ -42,12 +42,12 @@ public class HeroPool : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the name, this draws only from the exact rarity given; values not listed in the
-    /// switch fall back to common.
+    /// This draws only from the exact rarity given; values not listed in the switch fall back to
+    /// common.
     /// </summary>
-    public int GetFromPool(RARITY minRarity)
+    public int GetFromPool(RARITY rarity)
     {
-        switch (minRarity)
+        switch (rarity)
         {
             default:
                 return commonPool[Random.Range(0, commonPool.Count)].id;

@@ -45,9 +45,9 @@ public class WeaponPool : ScriptableObject
     /// <summary>
     /// This draws only from the exact rarity given; values not listed fall back to common.
     /// </summary>
-    public int GetFromPool(RARITY minRarity)
+    public int GetFromPool(RARITY rarity)
     {
-        switch (minRarity)
+        switch (rarity)
         {
             default:
                 return commonPool[Random.Range(0, commonPool.Count)].id;
