@@ -56,7 +56,7 @@ public class SpellTests
     }
 
     /// <summary>
-    /// The spell damage unit: the player's damage times the spell damage skill.
+    /// The spell damage unit: the player's damage times the weapon's and the skill's spell damage.
     /// </summary>
     private static float Unit()
     {
